@@ -255,6 +255,7 @@ namespace CommonUserControl
                         ctl.Top = 7;
                     }
                     ctl.Left = 0;
+                    if (Type.GetType("Mono.Runtime") != null) ctl.Location = new Point(cellBounds.X + ctl.Left, cellBounds.Y + ctl.Top); // Mono has no editing panel: the control sits in grid coordinates
                     ctl.Width = cellBounds.Width - 2 * cellStyle.Padding.Left;
                     ctl.Font = DataGridView.RowTemplate.DefaultCellStyle.Font;
                 }
@@ -287,6 +288,7 @@ namespace CommonUserControl
             }
 
 
+                if (!isDropDown || Type.GetType("Mono.Runtime") == null) // Mono's text-box cell would put its own text box in place of the drop-down
                 base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
                 if (isDropDown == false)
                     return;

@@ -145,6 +145,7 @@ namespace CommonUserControl
         public override void DetachEditingControl()
         {
             DataGridView dataGridView = DataGridView;
+            if (dataGridView != null && dataGridView.EditingControl == null && Type.GetType("Mono.Runtime") != null) return; // Mono's EndEdit also detaches cells that edit without a control
             if (dataGridView == null || dataGridView.EditingControl == null)
             {
                 throw new InvalidOperationException();
