@@ -692,7 +692,7 @@ namespace DeviceCommon
             return str;
         }
 
-        public static string GetStringFromTime(int time, char strSplit, bool isD2 = false)
+        public static string GetStringFromTime(int time, char strSplit = ':', bool isD2 = false)
         {
             string str = "0" + strSplit + "0";
 

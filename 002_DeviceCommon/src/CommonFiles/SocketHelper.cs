@@ -53,7 +53,7 @@ namespace DeviceCommon
                     component.Dispose();
                 }
  
-                CloseHandle(handle);
+                if (handle != IntPtr.Zero) CloseHandle(handle);
                 handle = IntPtr.Zero;
                 disposed = true;
             }
@@ -170,7 +170,7 @@ namespace DeviceCommon
                     component.Dispose();
                 }
  
-                CloseHandle(handle);
+                if (handle != IntPtr.Zero) CloseHandle(handle);
                 handle = IntPtr.Zero;
                 disposed = true;
             }

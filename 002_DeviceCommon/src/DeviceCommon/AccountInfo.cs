@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Common;
 using System.Diagnostics;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json;

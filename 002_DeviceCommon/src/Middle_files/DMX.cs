@@ -48,7 +48,7 @@ namespace DeviceCommon
                 {
                     if (o != null && o is LogicLight)
                     {
-                        ((LogicLight)o).PropertyChanged += new PropertyChangeDelegate(myLogicLight_PropertyChanged);
+                        ((LogicLight)o).PropertyChanged += new FunctionBasic.PropertyChangeDelegate(myLogicLight_PropertyChanged);
                     }
                 }
             }
@@ -100,7 +100,7 @@ namespace DeviceCommon
                 {
                     if (o is LightDimmer)
                     {
-                        ((LightDimmer)o).PropertyChanged += new PropertyChangeDelegate(myLightDimmerList_PropertyChanged);
+                        ((LightDimmer)o).PropertyChanged += new FunctionBasic.PropertyChangeDelegate(myLightDimmerList_PropertyChanged);
                     }
                 }
             }

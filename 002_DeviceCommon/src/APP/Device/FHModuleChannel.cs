@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using PanelAC;
+using static DeviceCommon.PanelAC;
 using System.ComponentModel;
 using CommonUserControl;
 using System.Collections.ObjectModel;

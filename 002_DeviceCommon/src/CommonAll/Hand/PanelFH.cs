@@ -1,17 +1,15 @@
 using System.Collections.ObjectModel;
-using RENVETO_Buspro_Setup_Tool.CommonUserControl;
+using CommonUserControl;
 using System.Collections.Specialized;
 using Newtonsoft.Json;
-using RENVETO_Buspro_Setup_Tool.PanelAC;
 using System.Windows.Forms;
-using RENVETO_Buspro_Setup_Tool.SplashForm;
-using RENVETO_Buspro_Setup_Tool.DeviceCommon.Properties;
+using DeviceCommon.Properties;
 using System.Linq;
 using System.Data;
 using System.ComponentModel;
 using System;
 
-namespace RENVETO_Buspro_Setup_Tool.DeviceCommon
+namespace DeviceCommon
 {
     [Serializable]
     public class PanelFH : FHFunctionBasic

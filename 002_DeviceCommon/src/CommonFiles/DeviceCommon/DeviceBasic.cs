@@ -587,7 +587,7 @@ namespace DeviceCommon
         /// </summary>
         /// <param name="property">Property事实都是null</param>
         /// <param name="propertyName"></param>
-        protected virtual void NotifyPropertyChanged(Object property, String propertyName)
+        protected virtual void NotifyPropertyChanged(Object property, [System.Runtime.CompilerServices.CallerMemberName] String propertyName = "")
         {
             DevicePropertieChangedTime = DateTime.Now;
             if (this.PropertyChanged != null && !Downloading)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CommonSettingClass;
 using System.Xml.Linq;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
@@ -9,7 +8,6 @@ using System.Drawing;
 using DeviceCommon;
 using CommonUserControl;
 using System.Windows.Forms;
-using SplashForm;
 using Newtonsoft.Json;
 
 namespace DeviceCommon

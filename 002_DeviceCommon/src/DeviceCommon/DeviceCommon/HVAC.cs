@@ -4,7 +4,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
-using SplashForm;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
@@ -99,7 +98,7 @@ namespace DeviceCommon
                     {
 
                         TempBuf = null;
-                        if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                        if (HDLUDP.AddBufToSndList(ref TempBuf,
                             (int)DeviceGenericOperationCode.enumReadSpecialCompressONOFFDelayYU4, base.SubnetID, base.DeviceID, false, false, true, false, DeviceIP, this))
                         {
                             myHVACFunction1.SpecialCompressONOFFDelay.Clear();
@@ -163,7 +162,7 @@ namespace DeviceCommon
                 {
                     {
                         TempBuf = null;
-                        if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                        if (HDLUDP.AddBufToSndList(ref TempBuf,
                         (int)DeviceGenericOperationCode.enumReadSpecialPMWOutputYU4, base.SubnetID, base.DeviceID, false, false, true, false, DeviceIP, this))
                         {
                             myHVACFunction1.SpecialPMWOutput.Clear();
@@ -187,7 +186,7 @@ namespace DeviceCommon
                 if (HVACDeviceTypeList.HDLHVACModuleSpecialDeviceType3807.Contains(DeviceType))
                 {
                     TempBuf = new byte[1];
-                    if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                    if (HDLUDP.AddBufToSndList(ref TempBuf,
                         (int)DeviceGenericOperationCode.enumReadSpecialCoolingLogicYU4,
                         base.SubnetID, base.DeviceID, false, true, true, false, DeviceIP, this, true, 0))
                     {
@@ -211,7 +210,7 @@ namespace DeviceCommon
                     }
 
                     TempBuf = new byte[1] { 1 };
-                    if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                    if (HDLUDP.AddBufToSndList(ref TempBuf,
                         (int)DeviceGenericOperationCode.enumReadSpecialCoolingLogicYU4,
                         base.SubnetID, base.DeviceID, false, true, true, false, DeviceIP, this, true, 1))
                     {
@@ -236,7 +235,7 @@ namespace DeviceCommon
                     }
 
                     TempBuf = null;
-                    if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                    if (HDLUDP.AddBufToSndList(ref TempBuf,
                         (int)DeviceGenericOperationCode.enumReadSpecialRelayDelayYU4,
                         base.SubnetID, base.DeviceID, false, true, true, false, DeviceIP, this))
                     {
@@ -311,7 +310,7 @@ namespace DeviceCommon
                 if (HVACDeviceTypeList.HDLHVACHas010VWindsSetting.Contains(DeviceType))
                 {
                     TempBuf = null;
-                    if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                    if (HDLUDP.AddBufToSndList(ref TempBuf,
                         (int)DeviceGenericOperationCode.enumReadFanVoltageYU4, base.SubnetID, base.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                     {
                         myHVACFunction1.FanVoltageList.Clear();
@@ -342,7 +341,7 @@ namespace DeviceCommon
                 {
                     TempBuf = null;
 
-                    if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                    if (HDLUDP.AddBufToSndList(ref TempBuf,
                     (int)DeviceGenericOperationCode.enumReadHVACDS18B20InfoYUR1, base.SubnetID, base.DeviceID, false, true, true,
                     CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                     {
@@ -378,7 +377,7 @@ namespace DeviceCommon
                 {
 
                     TempBuf = null;
-                    if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                    if (HDLUDP.AddBufToSndList(ref TempBuf,
                         (int)DeviceGenericOperationCode.enumReadHVACHostInfoYU4, base.SubnetID, base.DeviceID, false, true, true,
                         CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                     {
@@ -413,7 +412,7 @@ namespace DeviceCommon
                 else if (HVACDeviceTypeList.HDLHVACModuleSpecialDeviceType728.Contains(DeviceType) || DeviceType == 3809)
                 {
                     TempBuf = null;
-                    if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                    if (HDLUDP.AddBufToSndList(ref TempBuf,
                         (int)DeviceGenericOperationCode.enumReadHVACHostInfoYU128, base.SubnetID, base.DeviceID, false, true, true,
                         CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                     {
@@ -455,7 +454,7 @@ namespace DeviceCommon
                 if (HVACDeviceTypeList.HDLHVACModuleSpecialDeviceType3805.Contains(DeviceType))
                 {
                     TempBuf = null;
-                    if (base.HDLUDP.AddBufToSndList(ref TempBuf,
+                    if (HDLUDP.AddBufToSndList(ref TempBuf,
                      (int)DeviceGenericOperationCode.enumReadMultiSlaveEnableChooseYUR1,
                      base.SubnetID, base.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                     {
@@ -886,7 +885,7 @@ namespace DeviceCommon
                         TempBuf[11] = myHVACFunction1.myHVACDS18B20Info.DeviceID2;
                         TempBuf[12] = myHVACFunction1.myHVACDS18B20Info.ChannelID2;
 
-                        if (base.HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetHVACDS18B20Info,
+                        if (HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetHVACDS18B20Info,
                             SubnetID, DeviceID, false, true, true,
                             CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                         {
@@ -918,7 +917,7 @@ namespace DeviceCommon
 						myHVACFunction1.myHVACHostInfo.mySlaveList[6].SubnetID,myHVACFunction1.myHVACHostInfo.mySlaveList[6].DeviceID,myHVACFunction1.myHVACHostInfo.mySlaveList[6].ChannelID,
 						myHVACFunction1.myHVACHostInfo.mySlaveList[7].SubnetID,myHVACFunction1.myHVACHostInfo.mySlaveList[7].DeviceID,myHVACFunction1.myHVACHostInfo.mySlaveList[7].ChannelID };
 
-                        if (base.HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetHVACHostInfo,
+                        if (HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetHVACHostInfo,
                             SubnetID, DeviceID, false, true, true,
                             CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                         {
@@ -947,7 +946,7 @@ namespace DeviceCommon
 						myHVACFunction1.myHVACHostInfo.mySlaveList[4].SubnetID,myHVACFunction1.myHVACHostInfo.mySlaveList[4].DeviceID,
 						myHVACFunction1.myHVACHostInfo.mySlaveList[5].SubnetID,myHVACFunction1.myHVACHostInfo.mySlaveList[5].DeviceID };
 
-                        if (base.HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetHVACHostInfoYU128,
+                        if (HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetHVACHostInfoYU128,
                              SubnetID, DeviceID, false, true, true,
                              CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                         {
@@ -981,7 +980,7 @@ namespace DeviceCommon
 						};
 
 
-                        if (base.HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetHVACHostInfoYU4,
+                        if (HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetHVACHostInfoYU4,
                             SubnetID, DeviceID, false, true, true,
                              CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                         {
@@ -1010,7 +1009,7 @@ namespace DeviceCommon
                             }
                         }
 
-                        if (base.HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetMultiSlaveEnableChooseYUR1,
+                        if (HDLUDP.AddBufToSndList(ref TempBuf, (int)DeviceGenericOperationCode.enumSetMultiSlaveEnableChooseYUR1,
                             SubnetID, DeviceID, false, true, true,
                             CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                         {

@@ -28,7 +28,7 @@ namespace DeviceCommon
                 {
                     if (o is CurtainChannel)
                     {
-                        (o as CurtainChannel).PropertyChanged += new PropertyChangeDelegate(myCurtainChannel_PropertyChanged);
+                        (o as CurtainChannel).PropertyChanged += new FunctionBasic.PropertyChangeDelegate(myCurtainChannel_PropertyChanged);
                     }
                 }
             }

@@ -38,7 +38,7 @@ namespace DeviceCommon
                 {
                     if (o is RollerCurtain)
                     {
-                        (o as RollerCurtain).PropertyChanged += new PropertyChangeDelegate(myRollerCurtain_PropertyChanged);
+                        (o as RollerCurtain).PropertyChanged += new FunctionBasic.PropertyChangeDelegate(myRollerCurtain_PropertyChanged);
                     }
                 }
             }

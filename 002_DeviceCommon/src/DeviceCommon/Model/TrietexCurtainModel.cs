@@ -28,7 +28,7 @@ namespace DeviceCommon
                 {
                     if (o is TrietexCurtain)
                     {
-                        (o as TrietexCurtain).PropertyChanged += new PropertyChangeDelegate(myCurtainTrietex_PropertyChanged);
+                        (o as TrietexCurtain).PropertyChanged += new FunctionBasic.PropertyChangeDelegate(myCurtainTrietex_PropertyChanged);
                     }
                 }
             }

@@ -5,9 +5,8 @@ using System.Linq;
 using Newtonsoft.Json;
 using System.Collections.Specialized;
 using System.Diagnostics;
-using RENVETO_Buspro_Setup_Tool;
 using DeviceCommon;
-using PanelAC;
+using static DeviceCommon.PanelAC;
 
 
 

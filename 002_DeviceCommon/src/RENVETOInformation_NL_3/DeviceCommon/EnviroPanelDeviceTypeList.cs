@@ -24,6 +24,7 @@ namespace DeviceCommon
         public static readonly int[] EnviroPanelHKTestVersion = { 190 };              //HDL新版环保面板HK测试板
 
         public static readonly int[] EnviroPanelWithSleepFunction = { 192, 193, 194, 199, 9102, 9103, 9104, 9106, 9107, 9108, 9109, 9112, 9113, 9114, 9115, 9116, 9117, 9118, 9119, 9120, 19107, 19116, 19117 };              //带睡眠模式的环保面板
+        public static readonly int[] EnviroNewPanleOBLEZAVersionDeviceTypeList = { };              //OBLEZA版本(源码未给出类型值)
 
         #endregion
     }

@@ -458,7 +458,7 @@ namespace DeviceCommon
         public delegate void PropertyChangeDelegate(Object obj, Object propervalue, string propertyname);
         public event PropertyChangeDelegate PropertyChanged;
 
-        protected virtual void NotifyPropertyChanged(Object property, string propertyName)
+        protected virtual void NotifyPropertyChanged(Object property, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
         {
             FunctionPropertieChangedTime = DateTime.Now;
             // If there are any subscribers, notify them of the change

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
-using CommonFunctionPack;
-using AlveDex.Framework.Core;
-using Business;
-using Business.Tools;
 using System.Collections.Specialized;
-using CommonEnum;
+using static DeviceCommon.CommonEnum;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json;
 

@@ -3,6 +3,7 @@ namespace DeviceCommon
     //通用的设备类型
     public class CommonEnum
     {
+        public enum EnviroButtonSettingMaxLength { Has36Coutent = 36, Has60Coutent = 60 }
         #region 枚举功能列表
         /// <summary>
         /// 枚举功能列表

@@ -1,5 +1,4 @@
 using System;
-using RENVETO_Buspro_Setup_Tool;
 
 namespace DeviceCommon
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RENVETO_Buspro_Setup_Tool;
 using Newtonsoft.Json;
 
 namespace DeviceCommon

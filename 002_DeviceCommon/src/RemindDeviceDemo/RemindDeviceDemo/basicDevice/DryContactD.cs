@@ -1,6 +1,5 @@
 namespace DeviceCommon
 {
-    using RENVETOHelper;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;

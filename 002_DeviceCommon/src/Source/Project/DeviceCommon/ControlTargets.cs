@@ -102,8 +102,8 @@ namespace DeviceCommon
                     {
                         DeviceBasic temp = CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(P => P.DeviceGuid == TargetDeviceGuid).FirstOrDefault();
                         FunctionBasic tempFunction = GetFunctionByTargetInfo(temp);
-                        if ((temp is HDLIRSenderModule.FourChannelIRSender) && (tempFunction is UniversalFunction) && (!(tempFunction is HDLIRSenderModule.FourChannelIRSender.UniversalSequence)))
-                            return ((UniversalFunction)tempFunction).GetFourChannelIRSenderUVRemark((HDLIRSenderModule.FourChannelIRSender)temp);
+                        if ((temp is FourChannelIRSender) && (tempFunction is UniversalFunction) && (!(tempFunction is FourChannelIRSender.UniversalSequence)))
+                            return ((UniversalFunction)tempFunction).GetFourChannelIRSenderUVRemark((FourChannelIRSender)temp);
                         if (tempFunction != null)
                             return tempFunction.Name;
                         return temp.Remark;
@@ -118,7 +118,7 @@ namespace DeviceCommon
         private FunctionBasic GetFunctionByTargetInfo(DeviceBasic temp)
         {
             FunctionBasic tempFunction = null;
-            if (Type == 89 || Type == 92 && temp is CurtainModule.CurtainModule || Type == 95 && temp is FloorHeatingModule.FHModule)
+            if (Type == 89 || Type == 92 && temp is CurtainModule || Type == 95 && temp is FHModule)
             {
                 tempFunction = temp.GetFunctionBasicByLoopID(Param1, 0);
             }
@@ -564,14 +564,14 @@ namespace DeviceCommon
                         cmd.Param1 = (byte)FunctionTmp.LoopID;
                         cmd.Param2 = 0xFF;
                     }
-                    else if (FunctionTmp is HDLIRSenderModule.UniversalFunction)
+                    else if (FunctionTmp is UniversalFunction)
                     {
-                        if (FunctionTmp is HDLIRSenderModule.FourChannelIRSender.UniversalSequence)
-                            cmd.Param1 = Convert.ToByte((FunctionTmp as HDLIRSenderModule.UniversalFunction).LoopID + 200);
+                        if (FunctionTmp is FourChannelIRSender.UniversalSequence)
+                            cmd.Param1 = Convert.ToByte((FunctionTmp as UniversalFunction).LoopID + 200);
                         else
-                            cmd.Param1 = Convert.ToByte((FunctionTmp as HDLIRSenderModule.UniversalFunction).LoopID + 100);
+                            cmd.Param1 = Convert.ToByte((FunctionTmp as UniversalFunction).LoopID + 100);
 
-                        if ((FunctionTmp as HDLIRSenderModule.UniversalFunction).FourChannelIRUVStatus == 1)
+                        if ((FunctionTmp as UniversalFunction).FourChannelIRUVStatus == 1)
                             cmd.Param2 = 0xFF;
                         else
                             cmd.Param2 = 0;
@@ -580,11 +580,11 @@ namespace DeviceCommon
                 else
                 {
                     cmd.Param1 = (byte)FunctionTmp.LoopID;
-                    if (FunctionTmp is HDLIRSenderModule.FourChannelIRSender.UniversalSequence)
-                        cmd.Param1 = Convert.ToByte((FunctionTmp as HDLIRSenderModule.UniversalFunction).LoopID + 200);
-                    if (HDLIRSenderDeviceType.RENVETONewIrModuleDeviceTypeListsWith4Channel.Contains(DeviceType) && !(FunctionTmp is HDLIRSenderModule.FourChannelIRSender.UniversalSequence))
+                    if (FunctionTmp is FourChannelIRSender.UniversalSequence)
+                        cmd.Param1 = Convert.ToByte((FunctionTmp as UniversalFunction).LoopID + 200);
+                    if (HDLIRSenderDeviceType.RENVETONewIrModuleDeviceTypeListsWith4Channel.Contains(DeviceType) && !(FunctionTmp is FourChannelIRSender.UniversalSequence))
                     {
-                        if ((FunctionTmp as HDLIRSenderModule.UniversalFunction).FourChannelIRUVStatus == 1)
+                        if ((FunctionTmp as UniversalFunction).FourChannelIRUVStatus == 1)
                             cmd.Param2 = 0xFF;
                         else
                             cmd.Param2 = 0;

@@ -77,5 +77,7 @@ namespace DeviceCommon
         /// TalvoLio卷帘模块的Type列表
         /// </summary>
         public readonly static int[] TalvoLioRollerCurtainDeviceType = new int[] { 9701 };
+        public readonly static int[] ChuangMingCurtainDeviceType = new int[] { };
+        public readonly static int[] ChuangMingRollerCurtainDeviceType = new int[] { };
     }
 }

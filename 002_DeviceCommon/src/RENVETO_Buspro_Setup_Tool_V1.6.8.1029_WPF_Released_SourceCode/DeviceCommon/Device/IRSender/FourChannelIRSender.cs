@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using Newtonsoft.Json;
-using PanelAC;
+using static DeviceCommon.PanelAC;
 
 namespace DeviceCommon
 {

@@ -1,5 +1,3 @@
-using PubInformation;
-using PubWidget;
 using System;
 using System.Diagnostics;
 using System.Linq;

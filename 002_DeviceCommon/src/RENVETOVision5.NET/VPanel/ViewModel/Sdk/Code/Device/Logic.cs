@@ -414,7 +414,7 @@ namespace DeviceCommon
                                         tmpLogicTableInfo.LoopID = EnableTable[k];
                                         //读子表格名字
                                         tmpBlock.TableList.Add(tmpLogicTableInfo);
-                                        sndBuf = new byte[] { 0x00, tmpBlock.LoopID, tmpLogicTableInfo.LoopID };//type为0		块id为i		//subid为i
+                                        sndBuf = new byte[] { 0x00, (byte)tmpBlock.LoopID, (byte)tmpLogicTableInfo.LoopID };//type为0		块id为i		//subid为i
                                         if (HDLUDP.AddBufToSndList(ref sndBuf, 0xDA38, SubnetID, DeviceID, false, true, true, false, DeviceIP, this, true, sndBuf[0], sndBuf[1], sndBuf[2]))
                                         {
                                             byte[] tmpSndBuf = new byte[20];
@@ -440,7 +440,7 @@ namespace DeviceCommon
                                         else return false;
 
                                         //读表格属性
-                                        sndBuf = new byte[] { 0x00, tmpBlock.LoopID, tmpLogicTableInfo.LoopID };//type为0		块id为i		//subid为i
+                                        sndBuf = new byte[] { 0x00, (byte)tmpBlock.LoopID, (byte)tmpLogicTableInfo.LoopID };//type为0		块id为i		//subid为i
                                         if (HDLUDP.AddBufToSndList(ref sndBuf, 0xDA18, SubnetID, DeviceID, false, true, true, false, DeviceIP, this, true, sndBuf[0], sndBuf[1], sndBuf[2]))
                                         {
                                             for (int l = 0; l < 50; l++) tmpLogicTableInfo.TableInfo.Add(sndBuf[0x1D + l]);
