@@ -334,11 +334,6 @@ namespace DeviceCommon
             CompressorDelay.Clear();
             CompressorDelay.Add(buf[25]);
             CompressorDelay.Add(buf[26]);
-            if (dev.isReadDefaultConfig)
-            {
-                CompressorDelay[0] = 3;
-                CompressorDelay[1] = 3;
-            }
             _isSaveCompressorDelay = false;
             return true;
         }

@@ -67,8 +67,8 @@ namespace DeviceCommon
         private byte _StandbyBackLightBrightness = 100;
         private byte _StandbyDelayTime = 10;
         private byte _PanelLanguage;
-        private byte _BacklightBrightness = 100;
-        private byte _StatusLightBrightness = 100;
+        private byte _BacklightBrightness;
+        private byte _StatusLightBrightness;
         private byte _BroadcastTemperatureEnable;
         private byte _BroadcastTemperatureSubnetID;
         private byte _BroadcastTemperatureDeviceID;
@@ -285,7 +285,6 @@ namespace DeviceCommon
                     button.OFFDelay = buf[31] * 256 + buf[32];
                     button.LEDDispalyEnable = buf[33];
                     button.DimmingEnableAndDimmingMemoryEnable = buf[34];
-                    if (isReadDefaultConfig) button.LEDDispalyEnable = 1;
                     button.isSaveChannelPropertie = false;
                     button.isSaveONDelay = false;
                     button.isSaveOFFDelay = false;
@@ -342,7 +341,7 @@ namespace DeviceCommon
                 for (int i = 0; i < ButtonCount; i++)
                 {
                     byte link = buf[25 + i];
-                    if (link > ButtonCount || isReadDefaultConfig) link = 0;
+                    if (link > ButtonCount) link = 0;
                     ShortcutLink.Add(link);
                 }
                 isSaveShortcutLink = false;
@@ -375,7 +374,6 @@ namespace DeviceCommon
                 BroadcastTemperatureEnable = buf[25];
                 BroadcastTemperatureSubnetID = buf[26];
                 BroadcastTemperatureDeviceID = buf[27];
-                if (isReadDefaultConfig) BroadcastTemperatureEnable = 0;
                 isSaveBroadcastTemperature = false;
                 CommonFunction.TimeBetwnNext(10, this);
             }
@@ -403,7 +401,6 @@ namespace DeviceCommon
             if (HDLUDP.AddBufToSndList(ref buf, ReadPanelLanguage_OPCODE, SubnetID, DeviceID, false, true, true, isWireless, DeviceIP, this))
             {
                 PanelLanguage = buf[25];
-                if (isReadDefaultConfig) PanelLanguage = 0;
                 isSaveFZLanguageChoose = false;
                 CommonFunction.TimeBetwnNext(10, this);
             }
@@ -432,11 +429,6 @@ namespace DeviceCommon
             {
                 BacklightBrightness = buf[25];
                 StatusLightBrightness = buf[26];
-                if (isReadDefaultConfig)
-                {
-                    BacklightBrightness = 100;
-                    StatusLightBrightness = 100;
-                }
                 isSavePanelBrightness = false;
                 CommonFunction.TimeBetwnNext(10, this);
             }
@@ -536,7 +528,7 @@ namespace DeviceCommon
             if (HDLUDP.AddBufToSndList(ref buf, ReadTemperatureUnit_OPCODE, SubnetID, DeviceID, false, true, true, isWireless, DeviceIP, this))
             {
                 TemperatureUnit = buf[25];
-                if (TemperatureUnit > 1 || isReadDefaultConfig) TemperatureUnit = 0;
+                if (TemperatureUnit > 1) TemperatureUnit = 0;
                 isSaveTemperatureUnit = false;
                 CommonFunction.TimeBetwnNext(10, this);
             }
