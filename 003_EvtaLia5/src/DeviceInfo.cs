@@ -28,7 +28,7 @@ namespace EvtaLia._5
                 oleList.Add(para);
                 if (PublicVariable.isSELDEREN)
                     para = new OleDbParameter("@DeviceType", GetDevieTypeIDFromNameForSELDEREN(typeName));
-                else if (PublicVariable.isAcematic)
+                else if (PublicVariable.isObvovik)
                     para = new OleDbParameter("@DeviceType", GetDevieTypeIDFromNameForAcematic(typeName));
                 else if (PublicVariable.isPelvevel)
                     para = new OleDbParameter("@DeviceType", GetDevieTypeIDFromNameForPelvevel(typeName));
@@ -143,7 +143,7 @@ namespace EvtaLia._5
                 OledbHelper.ExecuteNonQuery(strql, OledbHelper.DbDataConnString, para);
                 strql = "delete from ImageListForMPTLC where DeviceIndex=@Index";
                 OledbHelper.ExecuteNonQuery(strql, OledbHelper.DbDataConnString, para);
-                strql = "delete from DALIAddressInfo where Index=@Index";
+                strql = "delete from DALIAddressInfo where [Index]=@Index";
                 OledbHelper.ExecuteNonQuery(strql, OledbHelper.DbDataConnString, para);
             }
             catch
@@ -359,7 +359,7 @@ namespace EvtaLia._5
             {
                 dl.Requeststring = "";
                 dl.Responsestring = "";
-                string strql = "select * from DeviceList where Index=@Index";
+                string strql = "select * from DeviceList where [Index]=@Index";
                 OleDbParameter oleDate = new OleDbParameter("@Index",index);
                 OleDbDataReader oleReader = OledbHelper.ExecuteReader(strql, OledbHelper.DbDataConnString, oleDate);
                 while (oleReader.Read())
@@ -384,7 +384,7 @@ namespace EvtaLia._5
             try
             {
                 dl.StrPerson = "";
-                string strql = "select * from DeviceList where Index=@Index";
+                string strql = "select * from DeviceList where [Index]=@Index";
                 OleDbParameter oleDate = new OleDbParameter("@Index", index);
                 OleDbDataReader oleReader = OledbHelper.ExecuteReader(strql, OledbHelper.DbDataConnString, oleDate);
                 while (oleReader.Read())
@@ -495,7 +495,7 @@ namespace EvtaLia._5
             {
                 foreach (PicInfo pi in picInfos)
                 {
-                    string strql = "update ImagePosition set ImagePic=@ImagePic where [Index]=@Index and [ShowMode]=ShowModeIndex and [WorkMode]=WorkModeIndex";
+                    string strql = "update ImagePosition set ImagePic=@ImagePic where [Index]=@Index and [ShowMode]=@ShowMode and [WorkMode]=@WorkMode";
                     List<OleDbParameter> ol = new List<OleDbParameter>();
                     OleDbParameter oleDate = new OleDbParameter("@ImagePic", pi.ImgStr);
                     ol.Add(oleDate);
@@ -1264,7 +1264,7 @@ namespace EvtaLia._5
                 {
                     if (type == 0 || type == 3)
                     {
-                        strql = "select BagFileList.Mode,BagFileList.ButtonMode,BagFileList.ButtonID,BagFileList.Remark,BagFileList.Width,BagFileList.Height,BagFileList.ImageIndex,BagFileList.ImagePic,BagFileList.Remark from BagFileList where ImagePosition.ImageIndex=BagFileList.ImageIndex and BagFileList.Index=@Index";
+                        strql = "select BagFileList.Mode,BagFileList.ButtonMode,BagFileList.ButtonID,BagFileList.Remark,BagFileList.Width,BagFileList.Height,BagFileList.ImageIndex,BagFileList.ImagePic,BagFileList.Remark from BagFileList where BagFileList.Index=@Index";
                         oleDate = new OleDbParameter("@Index", index);
                         oleReader = OledbHelper.ExecuteReader(strql, OledbHelper.DbDataConnString, oleDate);
                         while (oleReader.Read())

@@ -124,7 +124,7 @@ namespace EvtaLia._5
             {
                 cboDeviceType.Items.Clear();
                 strDevice = new List<string>();
-                strDevice = DeviceInfo.ReadDeviceTypeForObvovik();
+                strDevice = DeviceInfo.ReadDeviceTypeForAcematic();
                 cboDeviceType.Items.Add(strDevice[3].ToString());
                 cboDeviceType.Items.Add(strDevice[5].ToString());
                 cboDeviceType.Items.Add(strDevice[6].ToString());

@@ -45,7 +45,7 @@ namespace EvtaLia._5
             if (type == 1)
             {
                 //bag
-                List<PicInfo> picList = DeviceInfo.ShowBagFileForDatabase(index, type, false);
+                List<PicInfo> picList = DeviceInfo.ShowBagFileForDatabase(index, type, true);
                 DeviceInfo.BagPictureToIni(fileName, picList.ToArray());
             }
             else

@@ -621,7 +621,7 @@ namespace EvtaLia._5
                 {
                     //删除该条记录
                     string querystring = "delete * from MACList where [MAC]=@MAC";
-                    OleDbParameter op = new OleDbParameter("@MAC", Convert.ToUInt64( txtInt2.Text) );
+                    OleDbParameter op = new OleDbParameter("@MAC", Convert.ToDecimal( txtInt2.Text) );
 
                     OledbHelper.ExecuteNonQuery(querystring, OledbHelper.DbDataConnString, op);
                 }
@@ -757,7 +757,7 @@ namespace EvtaLia._5
                 List<OleDbParameter> list = new List<OleDbParameter>();    
 
 
-                OleDbParameter op = new OleDbParameter("@MAC", Convert.ToUInt64( strMAC)); 
+                OleDbParameter op = new OleDbParameter("@MAC", Convert.ToDecimal( strMAC)); 
                 list.Add(op); 
 
                 op = new OleDbParameter("@Hex", strHex); 
@@ -796,7 +796,7 @@ namespace EvtaLia._5
             {
                 //检查
                 string queryString = "select * from MACList where MAC=@MAC";
-                OleDbParameter op = new OleDbParameter("@MAC", Convert.ToUInt64(strMAC ) ); 
+                OleDbParameter op = new OleDbParameter("@MAC", Convert.ToDecimal(strMAC ) ); 
 
                 object obj = OledbHelper.ExecuteScalar(queryString, OledbHelper.DbDataConnString, op);
                 if (obj != null)
@@ -849,7 +849,7 @@ namespace EvtaLia._5
                 {
                     //删除该条记录
                     string querystring = "delete * from MACList where [MAC]=@MAC";
-                    OleDbParameter op = new OleDbParameter("@MAC", Convert.ToUInt64(txtInt3.Text));
+                    OleDbParameter op = new OleDbParameter("@MAC", Convert.ToDecimal(txtInt3.Text));
 
                     OledbHelper.ExecuteNonQuery(querystring, OledbHelper.DbDataConnString, op);
                 }

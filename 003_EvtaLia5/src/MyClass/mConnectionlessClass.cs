@@ -196,6 +196,50 @@ namespace EvtaLia._5
             }
             return ptrConnection;
         }
+
+        //open the interface named by KnxFalconCommunicate.strInterface: bus monitor, group data and, with an address, memory access to that device
+        public bool Run(string address = "")
+        {
+            try
+            {
+                IConnectionManager conMgr = new ConnectionManagerClass();
+                var con = conMgr.GetDefaultConnection();
+                for (int i = 0; i < conMgr.Count; i++)
+                    if (KnxCommunication.KnxFalconCommunicate.strInterface == conMgr.Item(i).Name.ToString())
+                        con = conMgr.Item(i);
+                IConnectionCustom3 conCus = (IConnectionCustom3)CreateConnection();
+                conCus.Mode = ConnectionMode.KnxNetIp_to_TP1;
+                if (address != "")
+                    conCus.TargetAddress = address;
+                if (conCus.Open2(con.guidEdi, con.Parameters) != DeviceOpenError.NoError)
+                    return false;
+                ptrConnection = (IConnection)conCus;
+                PhysicalAddress = address;
+                ConnectionlessClasstemp = new ConnectionlessClass();
+                ConnectionlessClasstemp.Connection = ptrConnection;
+                ConnectionlessClasstemp.NewMessage += ConnectionlessClasstemp_NewMessage;
+                ConnectionlessClasstemp.ICustomMessageEventVariant_Event_NewMessage += ConnectionlessClasstemp_ICustomMessageEventVariant_Event_NewMessage;
+                ConnectionlessClasstemp.ICustomMessageEvent_Event_NewMessage += ConnectionlessClasstemp_ICustomMessageEvent_Event_NewMessage;
+                _ptrConfirmedGroupData = new ConfirmedGroupDataClass();
+                _ptrConfirmedGroupData.Connection = ptrConnection;
+                _ptrConfirmedGroupData.GroupDataIndicationRead += OnGroupDataIndicationRead;
+                _ptrConfirmedGroupData.GroupDataIndicationResponse += OnGroupDataIndicationResponse;
+                _ptrConfirmedGroupData.GroupDataIndicationWrite += OnGroupDataIndicationWrite;
+                _ptrConfirmedGroupData.GroupDataConfirmationRead += OnGroupDataConfirmationRead;
+                _ptrConfirmedGroupData.GroupDataConfirmationResponse += OnGroupDataConfirmationResponse;
+                _ptrConfirmedGroupData.GroupDataConfirmationWrite += OnGroupDataConfirmationWrite;
+                _ptrConfirmedGroupData.Status += OnStatus;
+                _ptrGroupDataTransfer = _ptrConfirmedGroupData;
+                _ptrMemoryAccess = new MemoryAccessClass();
+                _ptrMemoryAccess.Connection = ptrConnection;
+            }
+            catch (Exception e)
+            {
+                Debug.WriteLine(e.ToString());
+                return false;
+            }
+            return true;
+        }
   
         //event
         private void ConnectionlessClasstemp_NewMessage(object var)

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Timers;
 using EIBA.Interop.Falcon;
 using System.Drawing;
-using SwitchAndroidDemo.Util;
-using SwitchAndroidDemo.DB;
 using System.Diagnostics;
 
 namespace EvtaLia._5
@@ -655,7 +653,7 @@ namespace EvtaLia._5
             else
                 toolTip1.SetToolTip(pnlA, "");
         }
-        private string getPercent(byte value)
+        private string getPercent(int value)
         {
             try
             {

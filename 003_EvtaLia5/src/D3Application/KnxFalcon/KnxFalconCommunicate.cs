@@ -762,7 +762,7 @@ namespace KnxCommunication
         /// <summary>
         /// 进度条进度更新的对应函数
         /// </summary>
-        private void calculationWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void calculationWorker_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
         {
             OnWriteChange(100, e.ProgressPercentage, e.UserState);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using EvtaLia._5.MainFrame.RS485Controller;
 
 namespace EvtaLia._5
 {

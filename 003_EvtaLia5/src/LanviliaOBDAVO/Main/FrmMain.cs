@@ -59,7 +59,7 @@ namespace EvtaLia._5
                 if ( PublicVariable.isSELDEREN )
                     DeviceInfo.ReadDeviceListToDatagridViewForSELDEREN( dgvDeviceList );
                 else if ( PublicVariable.isObvovik )
-                    DeviceInfo.ReadDeviceListToDatagridViewForObvovik( dgvDeviceList );
+                    DeviceInfo.ReadDeviceListToDatagridViewForAcematic( dgvDeviceList );
                 else if ( PublicVariable.isPelvevel )
                     DeviceInfo.ReadDeviceListToDatagridViewForPelvevel( dgvDeviceList );
                 else
@@ -289,7 +289,7 @@ namespace EvtaLia._5
                 if ( PublicVariable.isSELDEREN )
                     iDeviceType = DeviceInfo.GetDevieTypeIDFromNameForSELDEREN( strType );
                 else if ( PublicVariable.isObvovik )
-                    iDeviceType = DeviceInfo.GetDevieTypeIDFromNameForObvovik( strType );
+                    iDeviceType = DeviceInfo.GetDevieTypeIDFromNameForAcematic( strType );
                 else if ( PublicVariable.isPelvevel )
                     iDeviceType = DeviceInfo.GetDevieTypeIDFromNameForPelvevel( strType );
                 else

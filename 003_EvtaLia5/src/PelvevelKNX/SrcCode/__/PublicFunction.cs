@@ -9,10 +9,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.Data.OleDb;
-using CommonClass;
 using System.Timers;
-using RENVETO_Buspro_Setup_Tool;
-using UVCMD;
 using System.Drawing.Imaging;
 
 namespace EvtaLia._5

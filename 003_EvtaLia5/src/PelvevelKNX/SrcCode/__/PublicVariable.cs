@@ -8,11 +8,8 @@ using System.ComponentModel.Design.Serialization;
 using System.Collections;
 using System.Reflection.Emit;
 
-using UVCMD;
 using EIBA.Interop.Falcon;
 using System.Drawing.Printing;
-using CommonClass;
-using RENVETO_Buspro_Setup_Tool;
 
 namespace EvtaLia._5
 {

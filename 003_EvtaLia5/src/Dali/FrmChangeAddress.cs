@@ -1,0 +1,59 @@
+using System;
+using System.Windows.Forms;
+
+namespace EvtaLia._5
+{
+    //把一个DALI短地址改到空的地址
+    public partial class FrmChangeAddress : Form
+    {
+        private DALI DL;
+        private int OrgAddress;
+        private int TargetAddress;
+        private string strSection = "FrmChangeAddress";
+
+        public FrmChangeAddress(DALI dl, int orgAddress, int targetAddress)
+        {
+            InitializeComponent();
+            DL = dl;
+            OrgAddress = orgAddress;
+            TargetAddress = targetAddress;
+            PublicVariable.IsAddressManageSuccess = false;
+        }
+
+        private void FrmChangeAddress_Load(object sender, EventArgs e)
+        {
+            Localization.ReadLanguage(this);
+            lbInfo.Text = string.Format(PublicVariable.iniOthers.ReadValue(strSection, "00000"), OrgAddress, TargetAddress);
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                this.Enabled = false;
+                PublicVariable.IsAddressManageSuccess = false;
+                string strData = "0 50 255 255 1 " + OrgAddress.ToString() + " " + TargetAddress.ToString() + " 0 0 0 0 0 0 0";
+                if (DL.SendAndWait(strData, () => PublicVariable.IsAddressManageSuccess))
+                {
+                    DL.SwapAddress(OrgAddress, TargetAddress);
+                    Close();
+                }
+                else
+                {
+                    MessageBox.Show(PublicVariable.iniOthers.ReadValue(strSection, "00001"), PublicVariable.StrError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+            catch
+            {
+            }
+            this.Enabled = true;
+            Cursor.Current = Cursors.Default;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+    }
+}
