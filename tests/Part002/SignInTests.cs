@@ -1,0 +1,58 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using CloudSignIn;
+using DeviceCommon;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>Cloud sign-in through AccountInfo.GetSignObject, against the sign-in stand-in on loopback</summary>
+    [Collection("Buspro")]
+    public class SignInTests : IDisposable
+    {
+        readonly SignInServer server;
+
+        public SignInTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = new SignInServer(port);
+            server.Accounts["13800000001"] = "secret";
+            server.Start();
+            CommonHttpHlper.strLoginURL = server.Url;
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        [Fact]
+        public void SignIn_WithAHeldAccount_IsAccepted()
+        {
+            CloundStruct.CloundReceiveDataNew reply = AccountInfo.GetSignObject("13800000001", "secret");
+            Assert.Equal(CommonHttpHlper.SuccessCode, reply.code);
+            Assert.Equal("13800000001", CommonHelper.AccountInfoResponTmp.account);
+            Assert.False(string.IsNullOrEmpty(CommonHelper.AccountInfoResponTmp.accessToken));
+        }
+
+        [Fact]
+        public void SignIn_WithAWrongPasswordAccountOrSign_IsRefused()
+        {
+            CloundStruct.CloundReceiveDataNew reply = AccountInfo.GetSignObject("13800000001", "wrong");
+            Assert.Equal(SignInServer.AccountError, reply.code);
+            Assert.Null(CommonHelper.AccountInfoResponTmp);
+            Assert.NotEqual("", CommonHelper.SignInFailHint);
+            Assert.Equal(SignInServer.AccountError, AccountInfo.GetSignObject("13900000009", "secret").code);
+
+            CloundStruct.LoginParam login = new CloundStruct.LoginParam { account = "13800000001", loginPwd = "secret", grantType = "password", appKey = "YOUR_APP_KEY", timestamp = CommonFunction.GetTimestampInt() };
+            login.sign = CommonFunction.GetLoginSign(login).Replace('a', 'b').Replace('0', '1');
+            reply = CommonHttpHlper.GetSignCodeObj(CommonHttpHlper.strLoginURL, JsonConvert.SerializeObject(login), false, "");
+            Assert.Equal(SignInServer.SignError, reply.code);
+        }
+    }
+}
