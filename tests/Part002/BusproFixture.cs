@@ -22,6 +22,7 @@ namespace Tests.Part002
             Bus.Start();
             UseBus();
             LoadTexts();
+            DataModule.DefaultDbPath = Path.Combine(Path.GetDirectoryName(typeof(BusproFixture).Assembly.Location), "Database", "Database.mdb");
             DeviceTypeList.LoadDeviceTypeListFromDatabaseToPublicClass();
         }
 

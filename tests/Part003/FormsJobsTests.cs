@@ -277,5 +277,37 @@ namespace Tests.Part003
             f.Close();
         }
 
+        [Fact]
+        public void EveryMenuOfMainOpensItsForm()
+        {
+            PublicVariable.isPelvevel = true;
+            int index = DeviceInfo.Add("1.1.10", "M/IRAC.1(V1.0)", "menu test");
+            FrmMain main = new FrmMain();
+            main.Show();
+            DataGridView grid = Ctl<DataGridView>(main, "dgvDeviceList");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt32(r.Cells[4].Value) == index).Cells[1];
+            System.Collections.Generic.List<string> opened = new System.Collections.Generic.List<string>();
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x != main && x.Visible).ToList())
+                {
+                    opened.Add(f.GetType().Name);
+                    f.Close();
+                }
+            };
+            t.Start();
+            string[,] menus = { { "tsiCommunicationMode", "FrmCommunication" }, { "tsiAdd", "FrmAddDevice" }, { "tsiEditDevice", "FrmIRLearner" },
+                { "tsSerial", "FrmSequence" }, { "testToolStripMenuItem", "FrmTest" }, { "tsmRGB", "FrmRGB" }, { "tsmUpgrade", "frmUpgrade" },
+                { "tsmP1", "FrmProject" }, { "tsmVCP", "FrmInputAddress" }, { "upgradeIRACCToolStripMenuItem", "FrmUpgradeIRACC" } };
+            for (int i = 0; i < menus.GetLength(0); i++)
+            {
+                Call(main, menus[i, 0] + "_Click", null, EventArgs.Empty);
+                Assert.True(Pump(() => opened.Contains(menus[i, 1]), 5000), menus[i, 0]);
+            }
+            t.Stop();
+            main.Close();
+            DeviceInfo.Delete(index);
+        }
     }
 }

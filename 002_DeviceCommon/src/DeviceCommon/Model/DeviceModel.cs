@@ -254,8 +254,7 @@ namespace DeviceCommon
                         break;
                     }
                 }
-                if (i % 2 == 0)
-                    curTemp.LoopID = i / 2;
+                curTemp.LoopID = (i + 1) / 2;
                 bufTemp = new byte[] { i };
                 //读取通道名称
                 if (HDLUDP.AddBufToSndList(ref bufTemp, 61454, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
@@ -352,7 +351,7 @@ namespace DeviceCommon
                     }
                     else return false;
                 }
-                if (AddToModule && i % 2 == 0)
+                if (AddToModule)
                 {
                     myCurtainChannel.Add(curTemp);
                  }
