@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
 using CloudSignIn;
@@ -53,6 +58,24 @@ namespace Tests.Part002
             login.sign = CommonFunction.GetLoginSign(login).Replace('a', 'b').Replace('0', '1');
             reply = CommonHttpHlper.GetSignCodeObj(CommonHttpHlper.strLoginURL, JsonConvert.SerializeObject(login), false, "");
             Assert.Equal(SignInServer.SignError, reply.code);
+        }
+
+        [Fact]
+        public void AccountList_IsSavedEncryptedAndLoadedBack()
+        {
+            Part003.ProgramFolder.Use();
+            // the Windows paths the code builds name files in the parent folder under Linux
+            string image = Application.StartupPath + "\\BusProStudio_Image\\SignIn.png";
+            if (!File.Exists(image))
+                using (Bitmap b = new Bitmap(1, 1))
+                    b.Save(image, ImageFormat.Png);
+            CommonHelper.myAccountInfo = new List<AccountInfo> { new AccountInfo { Account = "13800000001", userId = 42 } };
+            AccountInfo.SaveAccountInfoList();
+            Assert.DoesNotContain("13800000001", File.ReadAllText(Application.StartupPath + "\\User\\Account.List"));
+
+            CommonHelper.myAccountInfo = null;
+            AccountInfo.LoadAccountInfoList();
+            Assert.Equal(42, Assert.Single(CommonHelper.myAccountInfo).userId);
         }
     }
 }
