@@ -130,7 +130,7 @@ namespace Tests
 
         private static int BusLogCount(string text)
         {
-            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FalconBus.log");
+            string log = Path.Combine(Path.GetDirectoryName(typeof(EIBA.Interop.Falcon.ClassCreatorClass).Assembly.Location), "FalconBus.log");
             return File.Exists(log) ? File.ReadAllLines(log).Count(l => l.Contains(text)) : 0;
         }
 

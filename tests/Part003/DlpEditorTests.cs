@@ -17,7 +17,7 @@ namespace Tests
     [Collection("WinForms")]
     public class DlpEditorTests
     {
-        private static string bin = AppDomain.CurrentDomain.BaseDirectory;
+        private static string bin = Path.GetDirectoryName(typeof(EIBA.Interop.Falcon.ClassCreatorClass).Assembly.Location);   // the test output folder, where the stand-in writes FalconBus.log
 
         private static void Setup()
         {
@@ -26,6 +26,15 @@ namespace Tests
             PublicVariable.isPelvevel = false;
             PublicVariable.isSELDEREN = false;
             PublicVariable.isObvovik = false;
+        }
+
+        // the program keeps one device per address (DeviceInfo.Add returns the first id at the address): a device left
+        // there by an earlier run in the same program folder is deleted first, with its pictures
+        private static int AddDevice(string address, string model, string remark)
+        {
+            string[] old;
+            while ((old = DeviceInfo.GetDeviceInfobyAddress(address)) != null && old[0] != null && DeviceInfo.Delete(Convert.ToInt32(old[0]))) { }
+            return DeviceInfo.Add(address, model, remark);
         }
 
         private static object Field(object o, string name)
@@ -74,7 +83,7 @@ namespace Tests
         public void DlpPicturesAddedSavedBaggedExportedImportedDownloaded()
         {
             Setup();
-            int id = DeviceInfo.Add("1.1.11", "M/DLP06.1(V1.0)", "dlp");
+            int id = AddDevice("1.1.11", "M/DLP06.1(V1.0)", "dlp");
             DataGridView dgvPics;
             FrmEditDlpPanel frm = OpenDlp(id, out dgvPics);
 
@@ -129,7 +138,7 @@ namespace Tests
         public void MptlcPicturesDownloaded()
         {
             Setup();
-            int id = DeviceInfo.Add("1.1.12", "MPTLC", "mptlc");
+            int id = AddDevice("1.1.12", "MPTLC", "mptlc");
             FrmMPTLC frm = new FrmMPTLC(6, id, "1.1.12", "MPTLC", "mptlc", MainGrid("1.1.12", "MPTLC", id));
             frm.Show();
             DataGridView dgvPic = (DataGridView)Field(frm, "dgvPic");
