@@ -28,8 +28,14 @@ namespace Tests.Part003
             PublicVariable.iniDefault = new IniReaderWriter(Application.StartupPath + "\\ConfigureInfo\\CommunicationMode.ini");
             PublicVariable.iniOthers = new IniReaderWriter(Application.StartupPath + "\\Language\\Eng.ini");
             KnxFalconCommunicate.strInterface = "Falcon-USB-Sim";
-            types = IrCodeClass.GetIRCodeType();
+            types = (List<IRCodeType>)Ir("GetIRCodeType");
             Directory.CreateDirectory(Dir);
+        }
+
+        // the program's internal IrCodeClass (IR code types and the IrCodeList table)
+        static object Ir(string method, params object[] args)
+        {
+            return typeof(IrCodeValue).Assembly.GetType("EvtaLia._5.IrCodeClass").GetMethod(method).Invoke(null, args);
         }
 
         static T Ctl<T>(Control f, string name) where T : Control
@@ -48,7 +54,8 @@ namespace Tests.Part003
             return done();
         }
 
-        // hands each form that shows up (modal ones too, also while an earlier answer waits in a nested modal loop) once to answer()
+        // hands each form that shows up (modal ones too; a file dialog's reused form each time it is shown) to answer();
+        // posted, because Mono's timer doesn't tick while its handler runs and an answer may open a nested modal loop
         static System.Windows.Forms.Timer Answer(Action<Form> answer)
         {
             List<Form> seen = Application.OpenForms.Cast<Form>().ToList();
@@ -58,7 +65,14 @@ namespace Tests.Part003
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !seen.Contains(x)).ToList())
                 {
                     seen.Add(f);
-                    answer(f);
+                    EventHandler hidden = null;
+                    hidden = (o, a) =>
+                    {
+                        f.VisibleChanged -= hidden;
+                        seen.Remove(f);
+                    };
+                    f.VisibleChanged += hidden;
+                    f.BeginInvoke(answer, f);
                 }
             };
             t.Start();
@@ -88,7 +102,7 @@ namespace Tests.Part003
             PublicVariable.isPelvevel = pelvevel;
             Assert.True(index > 0);
             devices.Add(index);
-            IrCodeClass.DeleteIRCodeListToDB(index);
+            Ir("DeleteIRCodeListToDB", index);
             DataGridView main = new DataGridView();
             for (int i = 0; i < 6; i++)
                 main.Columns.Add("c" + i, "c" + i);
@@ -150,7 +164,7 @@ namespace Tests.Part003
 
             Ctl<Button>(irl, "btnSaveList").PerformClick();
             Assert.False(irl.isNeedSave);
-            IrCodeValue saved = IrCodeClass.ReadIRCodeListForDB(irl.DeviceID).Single();
+            IrCodeValue saved = ((List<IrCodeValue>)Ir("ReadIRCodeListForDB", irl.DeviceID)).Single();
             Assert.Equal(types[1].ID, saved.Type);
             Assert.Equal(9, saved.ID);
             Assert.Equal("Volume", saved.Remark);
