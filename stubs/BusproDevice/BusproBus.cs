@@ -9,7 +9,8 @@
 //   caller compares) and 0xF8, then zeros (so a read taken for a write still gets a full-length answer);
 //   otherwise it may be a read itself, so it is answered like a read.
 // - A read answers the stored write whose payload starts like the read's payload (at least the first
-//   byte where the read has one), else its own payload; followed by zeros up to 243 bytes (1024 in a big
+//   byte where the read has one) and is not shorter than it (a shorter one was a read taken for a write),
+//   else its own payload; followed by zeros up to 243 bytes (1024 in a big
 //   packet), long enough for every offset the callers read.
 // - 0xF005 (MAC[8], new subnet, new device): the device with that MAC takes the new address and answers
 //   0xF006 from it. 0xFE03 answers 0xFE04 with 6 random bytes, 0xFE05 answers 0xFE06.
@@ -121,7 +122,7 @@ namespace BusproDevice
         }
 
         /// <summary>
-        /// Newest stored write sharing the longest start with the read's payload (at least its first byte)
+        /// Newest stored write sharing the longest start with the read's payload (at least its first byte), not shorter than it
         /// </summary>
         private byte[] Find(int opcode, byte[] payload)
         {
@@ -133,7 +134,7 @@ namespace BusproDevice
             {
                 int n = 0;
                 while (n < payload.Length && n < w.Length && w[n] == payload[n]) n++;
-                if ((payload.Length > 0 && n == 0) || n < bestLength) continue;
+                if ((payload.Length > 0 && n == 0) || n < bestLength || w.Length < payload.Length) continue;
                 best = w;
                 bestLength = n;
             }

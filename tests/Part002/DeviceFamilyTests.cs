@@ -45,7 +45,7 @@ namespace Tests.Part002
         [InlineData(310, typeof(MiniSensor))]
         [InlineData(313, typeof(OneChannelIRSender))]
         [InlineData(1300, typeof(FourChannelIRSender), 1)]
-        [InlineData(1007, typeof(RS232), 1)]
+        [InlineData(1007, typeof(RS232))]
         [InlineData(1100, typeof(Logic))]
         [InlineData(3046, typeof(SecurityModule), 1)]
         [InlineData(906, typeof(Music), 1)]
