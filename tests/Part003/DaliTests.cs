@@ -28,12 +28,6 @@ namespace Tests
         public DaliTests()
         {
             Part003.ProgramFolder.Use();
-            // FrmGroupEdit's state icons are read as StartupPath + "\\N.png"; on Linux that names "<folder>\N.png" in the parent folder
-            foreach (string png in Directory.GetFiles(Application.StartupPath, "*.png"))
-            {
-                if (!File.Exists(Application.StartupPath + "\\" + Path.GetFileName(png)))
-                    File.Copy(png, Application.StartupPath + "\\" + Path.GetFileName(png));
-            }
         }
 
         private static frmDALI OpenGateway()
@@ -152,6 +146,52 @@ namespace Tests
             });
             frm.Close();
             Assert.Equal(1, ReadBack(2).addressinfo[2].GroupInclude[7]);
+        }
+
+        // drops the address from onto the address to (what pnlA0_MouseDown's drag ends in), presses OK in the dialog
+        // of type T that opens and tells whether that dialog closed itself
+        private static bool DropAndConfirm<T>(FrmGroupEdit ge, int from, int to) where T : Form
+        {
+            typeof(FrmGroupEdit).GetField("myButton", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ge, Find<Button>(ge, "pnlA" + from));
+            int ticks = 0;
+            bool closedByTest = false;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.GetType() == typeof(T) && f.Visible);
+                if (dlg == null)
+                    return;
+                if (ticks++ == 0)
+                    Find<Button>(dlg, "btnOK").PerformClick();
+                else if (ticks > 100)
+                {
+                    timer.Stop();
+                    closedByTest = true;
+                    dlg.Close();
+                }
+            };
+            timer.Start();
+            typeof(FrmGroupEdit).GetMethod("pnlA0_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ge, new object[] { Find<Button>(ge, "pnlA" + to), new DragEventArgs(null, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None) });
+            timer.Stop();
+            return ticks > 0 && !closedByTest;
+        }
+
+        [Fact]
+        public void AddressesAreChangedAndSwappedThroughTheirDialogs()
+        {
+            frmDALI frm = OpenGateway();
+            WithDialog<FrmGroupEdit>(() => Find<Button>(frm, "btnGroupEdit").PerformClick(), ge =>
+            {
+                Assert.True(DropAndConfirm<FrmChangeAddress>(ge, 5, 6));     // A6 is empty: change the address
+                Assert.Equal(1, Find<Button>(ge, "pnlA6").Image.Tag);        // the editor reloads (IsAddressManageSuccess)
+                Assert.Equal(0, Find<Button>(ge, "pnlA5").Image.Tag);
+                Assert.True(DropAndConfirm<FrmReplaceAddress>(ge, 6, 1));    // both exist: swap them
+            });
+            frm.Close();
+            Assert.False(ReadBack(5).addressinfo[5].IsExsit);
+            Assert.True(ReadBack(1).addressinfo[1].isLampBreak);            // lamp 5 (lamp failure) went to A6, then to A1
+            Assert.Equal(1, ReadBack(6).addressinfo[6].GroupInclude[1]);    // lamp 1 (groups 0 and 1) went to A6
         }
 
         [Fact]

@@ -135,12 +135,46 @@ namespace Tests
         }
 
         [Fact]
-        public void MptlcPicturesDownloaded()
+        public void MptlcOpenedFromMainPicturesDownloaded()
         {
             Setup();
             int id = AddDevice("1.1.12", "MPTLC", "mptlc");
-            FrmMPTLC frm = new FrmMPTLC(6, id, "1.1.12", "MPTLC", "mptlc", MainGrid("1.1.12", "MPTLC", id));
-            frm.Show();
+            FrmMain main = new FrmMain();
+            main.Show();
+            DataGridView list = (DataGridView)Field(main, "dgvDeviceList");
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt32(r.Cells[4].Value) == id).Cells[1];
+            Exception error = null;
+            bool opened = false;
+            Timer opener = new Timer { Interval = 100 };
+            opener.Tick += delegate
+            {
+                FrmMPTLC frm = Application.OpenForms.OfType<FrmMPTLC>().FirstOrDefault(f => f.Visible);
+                if (frm == null) return;
+                opener.Stop();
+                opened = true;
+                try
+                {
+                    EditSaveDownload(frm, id);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                frm.Close();
+            };
+            opener.Start();
+            Call(main, "tsiEditDevice_Click");      //FrmMain 的"编辑设备":界面自适应(AutoScale)后模态显示
+            opener.Stop();
+            main.Close();
+            Assert.True(opened);
+            if (error != null) throw error;
+        }
+
+        private static void EditSaveDownload(FrmMPTLC frm, int id)
+        {
+            //自适应放大后按钮仍在窗体内
+            foreach (string name in new[] { "btnEdit", "btnSave", "btnDownload", "btnDelete", "btnExit" })
+                Assert.True(frm.ClientRectangle.Contains(((Button)Field(frm, name)).Bounds), name);
             DataGridView dgvPic = (DataGridView)Field(frm, "dgvPic");
             Assert.Equal(2, dgvPic.RowCount);
 
@@ -152,14 +186,13 @@ namespace Tests
             closer.Stop();
             Assert.Equal(new System.Drawing.Size(32, 32), ((System.Drawing.Image)dgvPic[3, 0].Value).Size);
 
-            Call(frm, "btnSave_Click");
+            ((Button)Field(frm, "btnSave")).PerformClick();
             Assert.Equal(2, DeviceInfo.ShowButtonStatusListForMPLC(1, 0, 0, 0, id).Count);
 
             long logStart = File.Exists(Path.Combine(bin, "FalconBus.log")) ? new FileInfo(Path.Combine(bin, "FalconBus.log")).Length : 0;
-            Call(frm, "btnDownload_Click");
+            ((Button)Field(frm, "btnDownload")).PerformClick();
             Assert.True(PublicVariable.DownLoadSuccee);
             Assert.Contains("-> 1.1.12 MemoryWrite @4000 (9): 4D 50 54 4C 43 00 01", LogTail(logStart));
-            frm.Close();
         }
     }
 }

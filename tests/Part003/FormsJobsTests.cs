@@ -175,7 +175,7 @@ namespace Tests.Part003
         }
 
         [Fact]
-        public void ButtonRGBWriteAndRead()
+        public void ButtonRGBWriteReadAndSaveUnchanged()
         {
             FrmRGB f = new FrmRGB();
             f.Show();
@@ -189,16 +189,33 @@ namespace Tests.Part003
             {
                 grid[1, i].Value = (10 + i).ToString();
                 grid[2, i].Value = (50 + i).ToString();
-                grid[3, i].Value = "100";
+                grid[3, i].Value = (90 + i).ToString();
             }
             Ctl<Button>(f, "btnSave").PerformClick();
             Assert.True(PublicVariable.DownLoadSuccee);
 
-            Ctl<Button>(f, "btnRead").PerformClick();
-            Assert.Equal(5, grid.RowCount);
-            Assert.Equal("14", grid[1, 4].Value.ToString());
-            Assert.Equal("54", grid[2, 4].Value.ToString());
-            Assert.Equal("100", grid[3, 4].Value.ToString());
+            //读回时每行是自己按键的值;不改动再保存,面板内存不变
+            for (int pass = 0; pass < 2; pass++)
+            {
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                Ctl<Button>(f, "btnRead").PerformClick();
+                Assert.Equal(5, grid.RowCount);
+                for (int i = 0; i < 5; i++)
+                {
+                    Assert.Equal((10 + i).ToString(), grid[1, i].Value.ToString());
+                    Assert.Equal((50 + i).ToString(), grid[2, i].Value.ToString());
+                    Assert.Equal((90 + i).ToString(), grid[3, i].Value.ToString());
+                }
+                Ctl<Button>(f, "btnSave").PerformClick();
+                Assert.True(PublicVariable.DownLoadSuccee);
+            }
+
+            //改动一个选中行的值时,其他选中行取同样的值
+            grid.Rows[2].Selected = true;
+            grid[1, 0].Value = "7";
+            Assert.Equal("7", grid[1, 2].Value.ToString());
+            Assert.Equal("11", grid[1, 1].Value.ToString());
             f.Close();
         }
 

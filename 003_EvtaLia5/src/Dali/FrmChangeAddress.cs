@@ -52,6 +52,7 @@ namespace EvtaLia._5
                 if (DL.SendAndWait(strData, IsAnswered))
                 {
                     DL.SwapAddress(OrgAddress, TargetAddress);
+                    this.Enabled = true;    //Mono 不关闭已禁用的窗体
                     Close();
                 }
                 else

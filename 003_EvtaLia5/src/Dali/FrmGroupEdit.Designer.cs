@@ -71,9 +71,18 @@ namespace EvtaLia._5
             LoadInfomation();
         }
 
-        private static Image GetIcon(string name)
+        private static System.Drawing.Image GetIcon(string name)
         {
             return Image.FromFile(Path.Combine(Application.StartupPath, name));
+        }
+
+        //Image.FromFile 把路径直接交给 libgdiplus,MONO_IOMAP 不映射它:本窗体的 Windows 路径(StartupPath + "\\N.png")先换成本平台的分隔符
+        private static class Image
+        {
+            public static System.Drawing.Image FromFile(string file)
+            {
+                return System.Drawing.Image.FromFile(file.Replace('\\', Path.DirectorySeparatorChar));
+            }
         }
 
         //按DALI数据显示地址和组

@@ -40,7 +40,6 @@ namespace EvtaLia._5
             // 
             this.dgvPic.AllowUserToAddRows = false;
             this.dgvPic.AllowUserToDeleteRows = false;
-            this.dgvPic.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.dgvPic.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvPic.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
             this.dgvPic.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
@@ -113,7 +112,6 @@ namespace EvtaLia._5
             // 
             // btnEdit
             // 
-            this.btnEdit.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnEdit.Location = new System.Drawing.Point(12, 420);
             this.btnEdit.Name = "btnEdit";
             this.btnEdit.Size = new System.Drawing.Size(105, 27);
@@ -124,7 +122,6 @@ namespace EvtaLia._5
             // 
             // btnSave
             // 
-            this.btnSave.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnSave.Location = new System.Drawing.Point(127, 420);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(105, 27);
@@ -135,7 +132,6 @@ namespace EvtaLia._5
             // 
             // btnDownload
             // 
-            this.btnDownload.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnDownload.Location = new System.Drawing.Point(242, 420);
             this.btnDownload.Name = "btnDownload";
             this.btnDownload.Size = new System.Drawing.Size(105, 27);
@@ -146,7 +142,6 @@ namespace EvtaLia._5
             // 
             // btnDelete
             // 
-            this.btnDelete.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnDelete.Location = new System.Drawing.Point(357, 420);
             this.btnDelete.Name = "btnDelete";
             this.btnDelete.Size = new System.Drawing.Size(105, 27);
@@ -157,7 +152,6 @@ namespace EvtaLia._5
             // 
             // btnExit
             // 
-            this.btnExit.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnExit.Location = new System.Drawing.Point(472, 420);
             this.btnExit.Name = "btnExit";
             this.btnExit.Size = new System.Drawing.Size(105, 27);

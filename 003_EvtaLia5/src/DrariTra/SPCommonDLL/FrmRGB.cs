@@ -105,6 +105,7 @@ namespace EvtaLia._5
             {
                 if (e.ColumnIndex < 0 || e.RowIndex < 0) return;
                 if (dgvBalance[e.ColumnIndex, e.RowIndex] == null) return;
+                if (!dgvBalance.Rows[e.RowIndex].Selected) return;
                 for (int i = 0; i < dgvBalance.SelectedRows.Count; i++)
                 {
                     dgvBalance.SelectedRows[i].Cells[e.ColumnIndex].Value = dgvBalance[e.ColumnIndex, e.RowIndex].Value.ToString();
