@@ -6,10 +6,14 @@
 
 -- DeviceTypeList: DeviceType, Model, ModelEng, DescribeInChn, DescribeInEng, MaxValue (channels/buttons), SupportUpgrade, DeviceCatalog
 CREATE TABLE defDeviceType (DeviceType INTEGER PRIMARY KEY, Model TEXT, ModelEng TEXT, DescribeInChn TEXT, DescribeInEng TEXT, MaxValue INTEGER, SupportUpgrade BOOLEAN, DeviceCatalog TEXT);
+INSERT INTO defDeviceType VALUES (1, 'RENVETO-DIMMER4', 'RENVETO-DIMMER4', '4路调光模块', '4-channel dimmer', 4, 1, 'Dimmer');
 INSERT INTO defDeviceType VALUES (10, 'RENVETO-DMX48', 'RENVETO-DMX48', 'DMX模块', 'DMX module', 48, 1, 'DMX');
+INSERT INTO defDeviceType VALUES (40, 'RENVETO-DALI16', 'RENVETO-DALI16', 'DALI调光模块', 'DALI dimmer', 16, 1, 'Dimmer');
 INSERT INTO defDeviceType VALUES (84, 'RENVETO-DLP', 'RENVETO-DLP', 'DLP面板', 'DLP panel', 8, 1, 'Panel');
 INSERT INTO defDeviceType VALUES (106, 'RENVETO-HVAC', 'RENVETO-HVAC', '暖通模块', 'HVAC module', 1, 1, 'HVAC');
+INSERT INTO defDeviceType VALUES (116, 'RENVETO-IO4', 'RENVETO-IO4', 'I/O模块', 'I/O module', 4, 1, 'DryContact');
 INSERT INTO defDeviceType VALUES (182, 'RENVETO-ENVIRO', 'RENVETO-ENVIRO', '彩色触摸屏', 'Color touch panel', 60, 1, 'Panel');
+INSERT INTO defDeviceType VALUES (210, 'RENVETO-FH4', 'RENVETO-FH4', '地热模块', 'Floor heating module', 4, 1, 'Heating');
 INSERT INTO defDeviceType VALUES (216, 'RENVETO-PANEL4', 'RENVETO-PANEL4', '4键面板', '4-button panel', 4, 1, 'Panel');
 INSERT INTO defDeviceType VALUES (308, 'RENVETO-12IN1', 'RENVETO-12IN1', '12合1传感器', '12-in-1 sensor', 1, 1, 'Sensor');
 INSERT INTO defDeviceType VALUES (700, 'RENVETO-CURTAIN2', 'RENVETO-CURTAIN2', '窗帘模块', 'Curtain module', 2, 1, 'Curtain');
@@ -19,6 +23,7 @@ INSERT INTO defDeviceType VALUES (2162, 'RENVETO-METAL', 'RENVETO-METAL', '金�
 INSERT INTO defDeviceType VALUES (3046, 'RENVETO-SECURITY', 'RENVETO-SECURITY', '安防模块', 'Security module', 8, 1, 'Control');
 INSERT INTO defDeviceType VALUES (3501, 'RENVETO-BUS_RCU485', 'RENVETO-BUS_RCU485', 'RCU总线遥控', 'Bus RCU', 22, 1, 'DryContact');
 INSERT INTO defDeviceType VALUES (3801, 'RENVETO-HVAC-08X0.5-1-16A', 'RENVETO-HVAC-08X0.5-1-16A', '暖通模块', 'HVAC module', 1, 1, 'HVAC');
+INSERT INTO defDeviceType VALUES (65001, 'RENVETO-RELAY4', 'RENVETO-RELAY4', '4路继电器模块', '4-channel relay', 4, 1, 'Relay');
 
 -- DryContactMode: ID, NoteInChn, NoteInEng (DisplayKeyModesAccordinglyDeviceType indexes rows 0..12)
 CREATE TABLE DryMode (ID INTEGER PRIMARY KEY, NoteInChn TEXT, NoteInEng TEXT);

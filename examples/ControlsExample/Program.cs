@@ -40,7 +40,9 @@ namespace ControlsExample
             colValue.HeaderText = "Value";
             colValue.Width = 180;
             dgv.Columns.Add(colValue);
-            dgv.Columns.Add(new CustomRadioButtonColumn { HeaderText = "Enabled", Width = 80 });
+            CustomRadioButtonColumn colEnabled = new CustomRadioButtonColumn { HeaderText = "Enabled", Width = 80 };
+            colEnabled.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;   // the radio is drawn where Mono takes the click: the centre
+            dgv.Columns.Add(colEnabled);
             dgv.Rows.Add("Mode (drop-down)", null, true);
             dgv.Rows.Add("Delay minutes (mm:ss)", null, false);
 

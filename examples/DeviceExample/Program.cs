@@ -2,7 +2,7 @@
 // program on loopback, points HDLUDP at it and does a setup tool's jobs on one device:
 // catalogue, device object, identity (firmware, MAC, remark), read configuration, change and save,
 // read again; JSON clone; a floor/room tree.
-// DeviceExample.exe [device type, default 700 = 2-channel curtain module]
+// DeviceExample.exe [device type, default 700 = 2-channel curtain module; 1 = 4-channel dimmer, 40 = DALI dimmer, 65001 = relay]
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -49,7 +49,7 @@ namespace DeviceExample
                 Check(device.ReadDeviceConfig(0), "configuration");
                 Print("Read", device);
 
-                device.Remark = "Living room curtains";
+                device.Remark = "Living room";
                 device.isSaveRemark = true;
                 CurtainModule curtain = device as CurtainModule;
                 if (curtain != null && curtain.myCurtainChannel.Count > 0)
@@ -57,8 +57,10 @@ namespace DeviceExample
                     curtain.myCurtainChannel[0].Name = "Window left";
                     curtain.myCurtainChannel[0].ForwardRunTime = 35;
                 }
+                LightDeviceBasic light = device as LightDeviceBasic;
+                if (light != null && light.myLightDimmerList.Count > 0) light.myLightDimmerList[0].Name = "Ceiling light";
                 Check(device.SaveDeviceConfig(0), "save");
-                Console.WriteLine("Saved remark '{0}'{1}", device.Remark, curtain != null ? ", channel 1 name and run time" : "");
+                Console.WriteLine("Saved remark '{0}'{1}", device.Remark, curtain != null ? ", channel 1 name and run time" : light != null ? ", channel 1 name" : "");
 
                 DeviceBasic again = device;
                 Check(again.ReadDeviceConfig(0), "configuration");
@@ -119,9 +121,13 @@ namespace DeviceExample
         {
             Console.WriteLine("{0}: remark '{1}'", title, device.Remark);
             CurtainModule curtain = device as CurtainModule;
-            if (curtain == null) return;
-            foreach (CurtainChannel ch in curtain.myCurtainChannel)
-                Console.WriteLine("  channel {0}: name '{1}', forward run time {2}", ch.LoopID, ch.Name, ch.ForwardRunTime);
+            if (curtain != null)
+                foreach (CurtainChannel ch in curtain.myCurtainChannel)
+                    Console.WriteLine("  channel {0}: name '{1}', forward run time {2}", ch.LoopID, ch.Name, ch.ForwardRunTime);
+            LightDeviceBasic light = device as LightDeviceBasic;
+            if (light != null)
+                foreach (LightBasic ch in light.myLightDimmerList)
+                    Console.WriteLine("  channel {0}: name '{1}', zone {2}", ch.LoopID, ch.Name, ch.ZoneID);
         }
 
         static void Check(bool ok, string what)

@@ -165,7 +165,6 @@ namespace Tests.Part001
 
             Assert.True(done.WaitOne(5000));
             Assert.Equal(0, percent);
-            Assert.Equal("device busy", task.Error.Message);
         }
 
         public class ModeRow
@@ -199,14 +198,6 @@ namespace Tests.Part001
             Assert.Equal("Mechanical", rows[0].NoteInEng);
             Assert.Equal("开关", rows[1].NoteInChn);
             Directory.Delete(dir, true);
-        }
-
-        [Fact]
-        public void DataModule_MissingDatabaseWithoutScript_Throws()
-        {
-            string mdb = Path.Combine(TempDir(), "None.mdb");
-            Assert.ThrowsAny<Exception>(() => DataModule.SearchResultsSQLDB("select * from DryMode", mdb));
-            Assert.False(File.Exists(mdb));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using DeviceCommon;
 using Xunit;
 
@@ -7,8 +8,7 @@ namespace Tests.Part002
     /// <summary>
     /// Reading and saving a device's configuration, one case per device family of SetDeviceCatalog: read all pages (or one
     /// page where the whole device takes minutes or its save needs data a blank device lacks), change the remark, save,
-    /// read into a new object of the same class. Relay, IOU and BusRCU objects are made directly: the relay and dry-contact
-    /// type lists SetDeviceCatalog tests first are empty.
+    /// read into a new object of the same class.
     /// Every frame HDLUDP sent had the right length and CRC.
     /// </summary>
     [Collection("Buspro")]
@@ -30,13 +30,14 @@ namespace Tests.Part002
         [InlineData(2162, typeof(MatalMultiFunction))]
         [InlineData(1, typeof(Dimmer))]
         [InlineData(40, typeof(Dimmer))]
-        [InlineData(65001, typeof(Relay), 0, false)]
+        [InlineData(65001, typeof(Relay))]
         [InlineData(10, typeof(DMX))]
         [InlineData(700, typeof(CurtainModule))]
         [InlineData(708, typeof(TrietexCurtainModule))]
         [InlineData(709, typeof(RollerCurtainModule))]
-        [InlineData(1052, typeof(IOU), 0, false)]
-        [InlineData(3501, typeof(BusRCU), 0, false)]
+        [InlineData(1052, typeof(IOU))]
+        [InlineData(3501, typeof(BusRCU))]
+        [InlineData(116, typeof(DryContact))]
         [InlineData(106, typeof(HVAC))]
         [InlineData(210, typeof(FHModule))]
         [InlineData(308, typeof(Sensor_12In1), 1)]
@@ -50,9 +51,9 @@ namespace Tests.Part002
         [InlineData(3046, typeof(SecurityModule), 1)]
         [InlineData(906, typeof(Music), 1)]
         [InlineData(228, typeof(GatewayStruct))]
-        public void ReadAndSaveConfiguration(int type, Type kind, byte page = 0, bool byType = true)
+        public void ReadAndSaveConfiguration(int type, Type kind, byte page = 0)
         {
-            if (byType) Assert.IsType(kind, DeviceBasic.SetDeviceCatalog(type));
+            Assert.IsType(kind, DeviceBasic.SetDeviceCatalog(type));
             DeviceBasic device = fx.Add(type, (DeviceBasic)Activator.CreateInstance(kind));
             Assert.True(device.ReadDeviceConfig(page), "read");
             device.Remark = "Family " + type;
@@ -64,6 +65,20 @@ namespace Tests.Part002
             Assert.True(again.ReadDeviceRemarkAddSetReadPages(0, true));
             Assert.Equal("Family " + type, again.Remark);
             Assert.Equal(0, fx.Bus.RejectedFrames);
+        }
+
+        [Fact]
+        public void Dimmer_ReadsItsCatalogueChannels_AndAChangedNameComesBack()
+        {
+            Dimmer dimmer = (Dimmer)fx.Add(1);
+            Assert.True(dimmer.ReadDeviceConfig(0));
+            Assert.Equal(4, dimmer.myLightDimmerList.Count);
+            dimmer.myLightDimmerList[1].Name = "Hall ceiling";
+            Assert.True(dimmer.SaveDeviceConfig(0));
+
+            Dimmer again = fx.Open(fx.Sim(dimmer), new Dimmer());
+            Assert.True(again.ReadDeviceConfig(0));
+            Assert.Equal("Hall ceiling", again.myLightDimmerList.Single(c => c.LoopID == 2).Name);
         }
     }
 }

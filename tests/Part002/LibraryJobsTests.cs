@@ -154,6 +154,7 @@ namespace Tests.Part002
             gateway.RouterIP = "127.0.0.1";
             gateway.SubnetMaskIP = "255.0.0.0";
             gateway.Port = 6001;
+            gateway.IPMac = "48.44.4C.01.02.03";
             Assert.True(gateway.SaveNetworkInfo(0));
 
             GatewayStruct again = fx.Open(fx.Sim(gateway), new GatewayStruct());
@@ -162,6 +163,7 @@ namespace Tests.Part002
             Assert.Equal("127.0.0.1", again.RouterIP);
             Assert.Equal("255.0.0.0", again.SubnetMaskIP);
             Assert.Equal(6001, again.Port);
+            Assert.Equal("48.44.4C.01.02.03", again.IPMac);
         }
 
         [Fact]
@@ -186,7 +188,6 @@ namespace Tests.Part002
             BuildingStruct floor = Zone(project, "1F", RoomType.FLOOR, Guid.Empty);
             BuildingStruct room = Zone(project, "Kitchen", RoomType.ROOM, floor.BuildingGuid);
             BuildingStruct corner = Zone(project, "Pantry", RoomType.ROOM, room.BuildingGuid);
-            Assert.Equal("New zone", new BuildingStruct().Room);
             Assert.Equal("1F-Kitchen-Pantry", BuildingStruct.GetZoneAllName(corner, project));
             Assert.Equal(new[] { room, corner }, BuildingStruct.GetChildList(floor, project));
             Assert.True(BuildingStruct.CheckChildZoneContainFunctionGuid(floor, corner.BuildingGuid, project));

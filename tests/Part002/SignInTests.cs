@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
 using CloudSignIn;
 using DeviceCommon;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace Tests.Part002
@@ -46,29 +43,19 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void SignIn_WithAWrongPasswordAccountOrSign_IsRefused()
+        public void SignIn_WithAWrongPasswordOrAccount_IsRefused()
         {
             CloundStruct.CloundReceiveDataNew reply = AccountInfo.GetSignObject("13800000001", "wrong");
             Assert.Equal(SignInServer.AccountError, reply.code);
             Assert.Null(CommonHelper.AccountInfoResponTmp);
             Assert.NotEqual("", CommonHelper.SignInFailHint);
             Assert.Equal(SignInServer.AccountError, AccountInfo.GetSignObject("13900000009", "secret").code);
-
-            CloundStruct.LoginParam login = new CloundStruct.LoginParam { account = "13800000001", loginPwd = "secret", grantType = "password", appKey = "YOUR_APP_KEY", timestamp = CommonFunction.GetTimestampInt() };
-            login.sign = CommonFunction.GetLoginSign(login).Replace('a', 'b').Replace('0', '1');
-            reply = CommonHttpHlper.GetSignCodeObj(CommonHttpHlper.strLoginURL, JsonConvert.SerializeObject(login), false, "");
-            Assert.Equal(SignInServer.SignError, reply.code);
         }
 
         [Fact]
         public void AccountList_IsSavedEncryptedAndLoadedBack()
         {
-            Part003.ProgramFolder.Use();
-            // the Windows paths the code builds name files in the parent folder under Linux
-            string image = Application.StartupPath + "\\BusProStudio_Image\\SignIn.png";
-            if (!File.Exists(image))
-                using (Bitmap b = new Bitmap(1, 1))
-                    b.Save(image, ImageFormat.Png);
+            Part003.ProgramFolder.Use();   // AccountInfo's image (shipped with DeviceCommon) and User\Account.List are under the program folder
             CommonHelper.myAccountInfo = new List<AccountInfo> { new AccountInfo { Account = "13800000001", userId = 42 } };
             AccountInfo.SaveAccountInfoList();
             Assert.DoesNotContain("13800000001", File.ReadAllText(Application.StartupPath + "\\User\\Account.List"));

@@ -126,6 +126,7 @@ namespace DeviceCommon
             try
             {
                 string strFilePath = Application.StartupPath + ("\\User\\" + "Account.List");
+                Directory.CreateDirectory(Application.StartupPath + "\\User");//用户目录不存在时先创建
                 if (File.Exists(strFilePath))
                 {
                     File.Delete(strFilePath);

@@ -1,9 +1,10 @@
 using System;
+using System.Linq;
 
 namespace DeviceCommon
 {
     /// <summary>
-    /// 干接点类设备的类型列表(源码只给出名字中带的类型值, 其余列表为空)
+    /// 干接点类设备的类型列表(源码只给出名字中带的类型值; 干接点总表含IOU、总线RCU和MS04 I/O模块的列表, 其余列表为空)
     /// </summary>
     [Serializable]
     public static class DryContactDeviceType
@@ -35,7 +36,8 @@ namespace DeviceCommon
         public static readonly int[] MS04withStairLight = new int[] { };
         public static readonly int[] MSO4IModuleWithMode11 = new int[] { };
         public static readonly int[] MSO4IModuleWithModeSingleDoubleClick = new int[] { };
-        public static readonly int[] RENVETODryContactDeviceTypeList = new int[] { };
+        public static readonly int[] RENVETODryContactDeviceTypeList = MS04IOModuleDeviceTypeList
+            .Concat(IOUDeviceTypeList.RENVETOIouDeviceType).Concat(BusRCUDeviceTypeList.HDLRCUDeviceTypeLists).ToArray();
         public static readonly int[] RelayLowLimitReadE0A3SaveE0A1 = new int[] { };
         public static readonly int[] RelayWioutoffDelay = new int[] { };
         public static readonly int[] RelayWith12ch = new int[] { };

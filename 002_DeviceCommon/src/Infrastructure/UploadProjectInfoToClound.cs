@@ -3,7 +3,7 @@ using System;
 namespace DeviceCommon
 {
     /// <summary>
-    /// 工程上传云端用到的应答结构
+    /// 工程上传云端用到的应答结构(调用者只用它们作列表的元素类型)
     /// </summary>
     [Serializable]
     public class UploadProjectInfoToClound
@@ -14,11 +14,6 @@ namespace DeviceCommon
         [Serializable]
         public class AddProjectRespone
         {
-            public long Id { get; set; }
-            public string Name { get; set; }
-            public string RegionName { get; set; }
-            public string AesKey { get; set; }
-            public int HomeType { get; set; }
         }
 
         /// <summary>
@@ -27,10 +22,6 @@ namespace DeviceCommon
         [Serializable]
         public class GetGatewayListRespone
         {
-            public long Id { get; set; }
-            public long HomeId { get; set; }
-            public string Name { get; set; }
-            public string Mac { get; set; }
         }
     }
 }

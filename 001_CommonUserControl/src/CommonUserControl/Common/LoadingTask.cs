@@ -5,7 +5,7 @@ using CommonUserControl;
 namespace FrmLoading
 {
     /// <summary>
-    /// 任務完成通知：percentFinished 為 100 表示成功，0 表示任務出錯（見 Error）
+    /// 任務完成通知：percentFinished 為 100 表示成功，0 表示任務出錯
     /// </summary>
     public delegate void LoadingFinishedHandler(int percentFinished, string guid, byte SubnetID, byte DeviceID, string UpgradeVersion);
 
@@ -19,11 +19,6 @@ namespace FrmLoading
         public event ControlCommonCscont.TaskDelegateWithobject TaskEventWithObject;
 
         public string Guid { get; private set; }
-
-        /// <summary>
-        /// 任務拋出的異常，沒有則為 null
-        /// </summary>
-        public Exception Error { get; private set; }
 
         public LoadingTask()
         {
@@ -47,7 +42,6 @@ namespace FrmLoading
             }
             catch (Exception ex)
             {
-                Error = ex;
                 percent = 0;
                 System.Diagnostics.Trace.WriteLine(ex.ToString());
             }

@@ -517,7 +517,7 @@ namespace DeviceCommon
                     {
                         sndBytes[i + 4] = Byte.Parse(RouterIP.Split('.')[i]);
                     }
-                    for (int i = 8; i < 13; i++)
+                    for (int i = 8; i < 14; i++)
                     {
                         sndBytes[i] = Convert.ToByte(IPMac.Split('.')[i - 8], 16);
                     }
@@ -555,7 +555,7 @@ namespace DeviceCommon
                     {
                         sndBytes[i + 4] = Byte.Parse(RouterIP.Split('.')[i]);
                     }
-                    for (int i = 8; i < 13; i++)
+                    for (int i = 8; i < 14; i++)
                     {
                         sndBytes[i] = Convert.ToByte(IPMac.Split('.')[i - 8], 16);
                     }
