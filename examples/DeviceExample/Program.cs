@@ -24,7 +24,7 @@ namespace DeviceExample
             int type = args.Length > 0 ? int.Parse(args[0]) : 700;
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             int port = FreeUdpPort();
-            Process bus = StartBus(folder, port, Subnet + "." + Device + "." + type + "/53.03.00.00.00.00.01.14/CURTAIN2 V1.03 2026/01");
+            Process bus = StartBus(folder, port, Subnet + "." + Device + "." + type + "/53.03.00.00.00.00.01.14/V1.03 2026/01");
             try
             {
                 HDLUDP.LocalIP = "127.0.0.1";
