@@ -94,6 +94,28 @@ namespace CommonUserControl
 
             dataGridViewCell.isDropDown = this.isDropDown;
                 dataGridViewCell.isAutoMiddleHeight = this.isAutoMiddleHeight;
+            dataGridViewCell._isPercentInput = this._isPercentInput;
+            dataGridViewCell._isSingleNumberInput = this._isSingleNumberInput;
+            dataGridViewCell._isMinuteAndSecondsInput = this._isMinuteAndSecondsInput;
+            dataGridViewCell._isTimeRange = this._isTimeRange;
+            dataGridViewCell._isRGBInput = this._isRGBInput;
+            dataGridViewCell._isRGBWInput = this._isRGBWInput;
+            dataGridViewCell._isMinuteInput = this._isMinuteInput;
+            dataGridViewCell._isSecondsInput = this._isSecondsInput;
+            dataGridViewCell._isMinuteInput2 = this._isMinuteInput2;
+            dataGridViewCell._isSecondsInput2 = this._isSecondsInput2;
+            dataGridViewCell.isInvalidCell = this.isInvalidCell;
+            dataGridViewCell._CurrentSelectIndex = this._CurrentSelectIndex;
+            dataGridViewCell.Minute = this.Minute;
+            dataGridViewCell.Seconds = this.Seconds;
+            dataGridViewCell.Minute2 = this.Minute2;
+            dataGridViewCell.Seconds2 = this.Seconds2;
+            dataGridViewCell.MinValue = this.MinValue;
+            dataGridViewCell.MaxValue = this.MaxValue;
+            dataGridViewCell.R = this.R;
+            dataGridViewCell.G = this.G;
+            dataGridViewCell.B = this.B;
+            dataGridViewCell.W = this.W;
             return dataGridViewCell;
 
         }
@@ -134,7 +156,7 @@ namespace CommonUserControl
             Brush backBrush = new SolidBrush(cellStyle.BackColor);
             Brush moveBrush = new SolidBrush(cellStyle.ForeColor);
             Brush backColor = new SolidBrush(Color.White);
-            if (DataGridView.Rows[RowIndex].Selected)
+            if ((DataGridView.Rows.GetRowState(rowIndex) & DataGridViewElementStates.Selected) != 0)
             {
                 backBrush = new SolidBrush(cellStyle.SelectionBackColor);
                  moveBrush = new SolidBrush(cellStyle.SelectionForeColor);
