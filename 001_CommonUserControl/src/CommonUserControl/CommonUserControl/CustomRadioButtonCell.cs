@@ -87,7 +87,7 @@ namespace CommonUserControl
             graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             Brush backBrush = new SolidBrush(cellStyle.BackColor);
 
-            if (DataGridView.Rows[RowIndex].Selected)
+            if ((DataGridView.Rows.GetRowState(rowIndex) & DataGridViewElementStates.Selected) != 0)
             {
                 backBrush = new SolidBrush(cellStyle.SelectionBackColor);
             }
