@@ -554,11 +554,11 @@ namespace DeviceCommon
         {
             public int Compare(SoftwareVersionCompareInfo d1, SoftwareVersionCompareInfo d2)
             {
-                string[] sVersion1 = d1.FirmwareVersion.Split('.');
-                string[] sVersion2 = d2.FirmwareVersion.Split('.');
+                string[] sVersion1 = (d1.FirmwareVersion ?? "").Split('.');
+                string[] sVersion2 = (d2.FirmwareVersion ?? "").Split('.');
 
-                int intValue1 = Convert.ToInt32(sVersion1[0]) * 1000000 + Convert.ToInt32(sVersion1[1]) * 1000 + Convert.ToInt32(sVersion1[2]);
-                int intValue2 = Convert.ToInt32(sVersion2[0]) * 1000000 + Convert.ToInt32(sVersion2[1]) * 1000 + Convert.ToInt32(sVersion2[2]);
+                int intValue1 = sVersion1.Length >= 3 ? Convert.ToInt32(sVersion1[0]) * 1000000 + Convert.ToInt32(sVersion1[1]) * 1000 + Convert.ToInt32(sVersion1[2]) : 0;
+                int intValue2 = sVersion2.Length >= 3 ? Convert.ToInt32(sVersion2[0]) * 1000000 + Convert.ToInt32(sVersion2[1]) * 1000 + Convert.ToInt32(sVersion2[2]) : 0;
 
                 return intValue2.CompareTo(intValue1);
             }
