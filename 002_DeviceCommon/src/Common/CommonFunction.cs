@@ -79,12 +79,12 @@ namespace DeviceCommon
                 }
 
                 byte[] temp = { 0, 0 };
-                for (byte i = 0; i < 255; i++)
+                for (int i = 0; i < 256; i++)
                 {
-                    temp[0] = i;
-                    for (byte j = 0; j < 255; j++)
+                    temp[0] = (byte)i;
+                    for (int j = 0; j < 256; j++)
                     {
-                        temp[1] = j;
+                        temp[1] = (byte)j;
                         crc = (int)PackCRCNew(temp, 2);
                         if (crc / 256 == a1 && crc % 256 == a2)
                         {
