@@ -469,7 +469,7 @@ namespace DeviceCommon
             buffer[0] = 21;
             if (HDLUDP.AddBufToSndList(ref buffer, 0x1362, SubnetID, DeviceID, false, true, true, false, DeviceIP, device))
             {
-                AudioInEnable = buffer[27];
+                SPDIFEnable = buffer[27];
                 isSaveSPDIFEnable= false;
                 CommonFunction.TimeBetwnNext(10, device);
             }
@@ -481,7 +481,7 @@ namespace DeviceCommon
         {
             Byte[] buffer = new Byte[3];
             buffer[0] = 21;
-            buffer[2] = AudioInEnable;
+            buffer[2] = SPDIFEnable;
             if (HDLUDP.AddBufToSndList(ref buffer, 0x1360, SubnetID, DeviceID, false, true, true, false, DeviceIP, device))
             {
                 isSaveSPDIFEnable = false;
