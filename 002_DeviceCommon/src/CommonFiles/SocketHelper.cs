@@ -403,8 +403,8 @@ namespace DeviceCommon
                 sourceport = *(Int16*)(fixed_buf + e.HeaderLength);
                 destinationport = *(Int16*)(fixed_buf + e.HeaderLength + 2);
  
-                e.OriginationPort = IPAddress.NetworkToHostOrder(sourceport).ToString();
-                e.DestinationPort = IPAddress.NetworkToHostOrder(destinationport).ToString();
+                e.OriginationPort = ((UInt16)IPAddress.NetworkToHostOrder(sourceport)).ToString();
+                e.DestinationPort = ((UInt16)IPAddress.NetworkToHostOrder(destinationport)).ToString();
                 e.PacketLength = (uint)(len);
                 e.MessageLength = (uint)len - e.HeaderLength;
  
