@@ -404,7 +404,7 @@ namespace DeviceCommon
 				array = new byte[1];
 				for (byte b4 = 1; b4 <= 3; b4 += 1)
 				{
-					array[0] = b4;
+					array = new byte[] { b4 };
 					PanelAC.SensorInfo sensorInfo = new PanelAC.SensorInfo(this.ProjectGuid);
 					sensorInfo.ID = b4;
 					if (HDLUDP.AddBufToSndList(ref array, 5668, this.SubnetID, this.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(this.DeviceType), this.DeviceIP, this, true, b4))
@@ -419,7 +419,7 @@ namespace DeviceCommon
 					{
 						return false;
 					}
-					array[0] = b4;
+					array = new byte[] { b4 };
 					if (HDLUDP.AddBufToSndList(ref array, 5672, this.SubnetID, this.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(this.DeviceType), this.DeviceIP, this, true, b4))
 					{
 						sensorInfo.Enable = array[27];
@@ -633,11 +633,15 @@ namespace DeviceCommon
 				array[8] = Convert.ToByte(this.LuxSimulateValue / 256);
 				array[9] = Convert.ToByte(this.LuxSimulateValue % 256);
 				array[10] = this.HumiditySimulateValue;
-				array[11] = this.WaveSimulateValue;
+				array[13] = this.WaveSimulateValue;
 				if (HDLUDP.AddBufToSndList(ref array, 5666, this.SubnetID, this.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(this.DeviceType), this.DeviceIP, this))
 				{
 					this.isSaveSimulate = false;
 					CommonFunction.TimeBetwnNext(20, this);
+				}
+				else
+				{
+					return false;
 				}
 			}
 			this.OnProcess(7);
