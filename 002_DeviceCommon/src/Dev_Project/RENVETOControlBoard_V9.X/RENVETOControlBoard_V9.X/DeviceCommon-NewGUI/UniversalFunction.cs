@@ -44,7 +44,7 @@ namespace DeviceCommon
                 if (FourChannelIRUVConfig[4] <= temp.intMaxValue)
                 {
                     strTmp = ControlCommonCscont.myLanguageList[126].CurrentDisplay + "-" + FourChannelIRUVConfig[4].ToString();
-                    if (temp.NewIRCodes.Count > FourChannelIRUVConfig[4] - 1 && temp.NewIRCodes[FourChannelIRUVConfig[4] - 1].Name.Trim() != "")
+                    if (FourChannelIRUVConfig[4] > 0 && temp.NewIRCodes.Count > FourChannelIRUVConfig[4] - 1 && temp.NewIRCodes[FourChannelIRUVConfig[4] - 1].Name.Trim() != "")
                     {
                         strTmp = temp.NewIRCodes[FourChannelIRUVConfig[4] - 1].Name;
                     }
