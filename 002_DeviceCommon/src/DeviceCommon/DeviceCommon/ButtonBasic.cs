@@ -1088,7 +1088,7 @@ namespace DeviceCommon
                                     p[11] = (byte)CommonEnum.EnviroButtonSettingMaxLength.Has36Coutent;
                                     if (EnviroPanelDeviceTypeList.EnviroPanelHas60Buttons.Contains(DeviceType))
                                     {
-                                        p[10] = 0x05;
+                                        p[9] = 0x05;
                                         p[11] = (byte)CommonEnum.EnviroButtonSettingMaxLength.Has60Coutent;
                                     }
                                 }
