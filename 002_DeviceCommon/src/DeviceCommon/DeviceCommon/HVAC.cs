@@ -540,7 +540,7 @@ namespace DeviceCommon
             {
                 myHVACFunction1 = myHVACFunction[0];
                 {
-                    if (!(HVACDeviceTypeList.HDLHVACModuleOldFirewareDeviceType.Contains(DeviceType)
+                    if ((HVACDeviceTypeList.HDLHVACModuleOldFirewareDeviceType.Contains(DeviceType)
                     || HVACDeviceTypeList.HDLHVACModuleSpecialDeviceType730.Contains(DeviceType)
                     || HVACDeviceTypeList.HDLHVACModuleSpecialDeviceType731.Contains(DeviceType)
                     || HVACDeviceTypeList.HDLHVACModuleSpecialDeviceType733.Contains(DeviceType)
