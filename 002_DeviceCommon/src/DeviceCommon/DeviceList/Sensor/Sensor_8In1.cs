@@ -816,7 +816,7 @@ namespace DeviceCommon
                 }
                 if (oTmp.FunctionEnable == 1)
                 {
-                    if (PageIndex == 0)
+                    if (PageIndex == 0 && !string.IsNullOrEmpty(oTmp.Codes))
                     {
                         while (true)
                         {
@@ -833,7 +833,7 @@ namespace DeviceCommon
                             for (int i = 0; i < IRCodesGroup.Length; i++)
                             {
                                 byte[] tmp = CommonFunction.HexToByte(IRCodesGroup[i]);
-                                Array.Copy(tmp, 0, AllIRCodes, 16 * i, 16);
+                                Array.Copy(tmp, 0, AllIRCodes, 16 * i, Math.Min(tmp.Length, 16));
                             }
                             byte IRID = Convert.ToByte(oTmp.LoopID - 1);
                             bufsnd = new byte[3];
