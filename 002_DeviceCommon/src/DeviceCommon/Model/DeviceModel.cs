@@ -112,6 +112,22 @@ namespace DeviceCommon
                     }
                     else return false;
                 }
+                if (PageIndex == 0 || curTemp.isSaveBackwardName)
+                {
+                    bufTemp = new byte[21];
+                    bufTemp[0] = GetLoopID(curTemp.LoopID, false);
+                    Byte[] bufName = CommonFunction.StringToByte(curTemp.BackwardName);
+                    if (bufName.Length <= 20)
+                        bufName.CopyTo(bufTemp, 1);
+                    else
+                        Array.Copy(bufName, 0, bufTemp, 1, 20);
+                    if (HDLUDP.AddBufToSndList(ref bufTemp, 61456, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
+                    {
+                        curTemp.isSaveBackwardName = false;
+                        CommonFunction.TimeBetwnNext(20, this);
+                    }
+                    else return false;
+                }
                 if (PageIndex == 0 || curTemp.isSaveForwardRunTime)
                 {
                     bufTemp = new byte[3];
