@@ -133,7 +133,7 @@ namespace DeviceCommon
             for (int i = 0; i < myRollerCurtain.Count; i++)
             {
                 RollerCurtain curTemp = myRollerCurtain[i];
-                if (CurtainDeviceTypeList.RENVETOMotorCurtainDeviceType.Contains(DeviceType))
+                if (CurtainDeviceTypeList.RENVETORollerCurtainDeviceType.Contains(DeviceType))
                 {
                     bufTemp = new byte[9];
                     bufTemp[0] = curTemp.MotorRotation;
