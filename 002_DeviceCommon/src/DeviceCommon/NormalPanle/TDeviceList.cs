@@ -121,10 +121,10 @@ namespace DeviceCommon
         public static readonly int[] mintFZButtonTouchPanelDeviceType = new int[] { 2117,2118,2119,2120,2121,2122 };
 
         //铝合金4建背光触摸键面板
-        public static readonly int[] mintMetal4ButtonTouchPanelDeviceType = new int[] { 2100,12001 };
+        public static readonly int[] mintMetal4ButtonTouchPanelDeviceType = new int[] { 2100,12100 };
 
         //铝合金6建背光触摸键面板
-        public static readonly int[] mintMetal6ButtonTouchPanelDeviceType = new int[] { 2101,12001 };
+        public static readonly int[] mintMetal6ButtonTouchPanelDeviceType = new int[] { 2101,12101 };
 
         //特殊的3建触摸面板
         public static readonly int[] mintSpecial3ButtonTouchPanleDeviceType = new int[] { 2102 };
