@@ -510,15 +510,15 @@ namespace DeviceCommon
             for (byte i = 1; i <= MaxCount; i++)
             {
                 RS232ToBus temp = null;
-                if (myRS232ToBus.Where(p => p.LoopID == i).Count() > 0)
+                if (myRS485ToBus.Where(p => p.LoopID == i).Count() > 0)
                 {
-                    temp = myRS232ToBus.Where(p => p.LoopID == i).FirstOrDefault();
+                    temp = myRS485ToBus.Where(p => p.LoopID == i).FirstOrDefault();
                 }
                 else
                 {
                     temp = new RS232ToBus(DeviceGuid);
                     temp.LoopID = i;
-                    myRS232ToBus.Add(temp);
+                    myRS485ToBus.Add(temp);
                 }
 
                 #region 获取RS485命令列表
@@ -755,15 +755,15 @@ namespace DeviceCommon
             for (byte i = 1; i <= MaxCount; i++)
             {
                 BusToRS232 temp = null;
-                if (myBusToRS232.Where(p => p.LoopID == i).Count() > 0)
+                if (myBusToRS485.Where(p => p.LoopID == i).Count() > 0)
                 {
-                    temp = myBusToRS232.Where(p => p.LoopID == i).FirstOrDefault();
+                    temp = myBusToRS485.Where(p => p.LoopID == i).FirstOrDefault();
                 }
                 else
                 {
                     temp = new BusToRS232(DeviceGuid);
                     temp.LoopID = i;
-                    myBusToRS232.Add(temp);
+                    myBusToRS485.Add(temp);
                 }
                 #region 获取Bus to RS485命令参数
                 byte[] SndByte = new byte[] { i };
