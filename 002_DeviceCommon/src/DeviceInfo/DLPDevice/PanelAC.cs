@@ -1991,6 +1991,7 @@ namespace DeviceCommon
                       false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType),
                       DeviceIP, device))
                 {
+                    ACDefaultSetting.Clear();
                     for (int i = 0; i < 8; i++)
                         ACDefaultSetting.Add(sndbuf[25 + i]);
                     CommonFunction.TimeBetwnNext(10, device);
