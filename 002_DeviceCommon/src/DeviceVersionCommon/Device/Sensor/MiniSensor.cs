@@ -57,7 +57,7 @@ namespace DeviceCommon
                             ULSimulateEnable = bytes[40];
                         }
                         if (Sensor_MiniDeviceTypeList.SensorsWithHumidityDeviceTypeList.Contains(DeviceType))//带虫湿度
-                            HumiditySimulateEnable = bytes[28];
+                            HumiditySimulateEnable = bytes[29];
                         else if (Sensor_MiniDeviceTypeList.SensorMASLADeviceTypeList.Contains(DeviceType))
                             AirQualitySimulateEnable = bytes[30];
                     }
@@ -72,7 +72,7 @@ namespace DeviceCommon
                         IRSimulateValue = bytes[39];
                         if (Sensor_MiniDeviceTypeList.SensorsHasMicrowaveDeviceTypeList.Contains(DeviceType))
                         {
-                            WaveSimulateValue = bytes[39];
+                            WaveSimulateValue = bytes[37];
                         }
                     }
                     if (bytes.Length > 41)
@@ -766,7 +766,7 @@ namespace DeviceCommon
                     }
                     else if (Sensor_MiniDeviceTypeList.SensorMASLADeviceTypeList.Contains(DeviceType))
                     {
-                        if (tmp.TemperatureSensorEnable) iTmp = iTmp | 1;
+                        if (tmp.LuxSensorEnable) iTmp = iTmp | 2;
                         if (tmp.AirSensorEnable) iTmp = iTmp | 8;
                         if (tmp.DryContact1SensorEnable) iTmp = iTmp | 64;
                         if (tmp.DryContact2SensorEnable) iTmp = iTmp | 128;
