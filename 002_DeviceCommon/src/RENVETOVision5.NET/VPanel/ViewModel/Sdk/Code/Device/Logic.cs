@@ -755,7 +755,7 @@ namespace DeviceCommon
                         else return false;
                     }
 
-                    sndBuf = new byte[2 + TableCount];
+                    sndBuf = new byte[3 + TableCount];
                     sndBuf[0] = 0;
                     sndBuf[1] = (byte)tmpLogicBlock.LoopID;//Block的索引从1开始
                     sndBuf[2] = (byte)tmpLogicBlock.TableList.Count;
