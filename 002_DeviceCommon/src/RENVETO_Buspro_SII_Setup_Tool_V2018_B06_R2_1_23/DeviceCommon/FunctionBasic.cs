@@ -471,7 +471,7 @@ namespace DeviceCommon
         public FunctionBasic Clone()
         {
             string strJson = JsonConvert.SerializeObject(this);
-            FunctionBasic myObject = JsonConvert.DeserializeObject<FunctionBasic>(strJson);
+            FunctionBasic myObject = (FunctionBasic)JsonConvert.DeserializeObject(strJson, this.GetType());
             return myObject;
         }
     }
