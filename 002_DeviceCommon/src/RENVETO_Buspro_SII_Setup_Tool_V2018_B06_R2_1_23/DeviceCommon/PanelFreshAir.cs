@@ -387,7 +387,7 @@ namespace DeviceCommon
         public bool SaveQuerySetting(byte SubnetID, byte DeviceID, int DeviceType, string DeviceIP, DeviceBasic device)
         {
             byte[] tmpBuf = new byte[] {QueryEnable,(byte)(QueryInterval/0x100), (byte)(QueryInterval %0x100) };
-            if (HDLUDP.AddBufToSndList(ref tmpBuf, 0x701A, SubnetID, DeviceID, false, true, true,
+            if (HDLUDP.AddBufToSndList(ref tmpBuf, 0x7018, SubnetID, DeviceID, false, true, true,
                     CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, device))
             {
                 isSaveQuerySetting = false;
