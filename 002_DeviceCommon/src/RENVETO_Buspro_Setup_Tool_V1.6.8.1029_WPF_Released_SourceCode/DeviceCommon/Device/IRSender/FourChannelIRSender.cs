@@ -371,6 +371,7 @@ namespace DeviceCommon
                                 if (HDLUDP.AddBufToSndList(ref buf, UDPProtocol.MSG_BusPro_ReadSingleInfraredCodeConfig, SubnetID, DeviceID, false, true, true,
                                         CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, true, buf[0]))
                                 {
+                                    ic.Codes = "";
                                     for (int j = 0; j < ic.IRLength; j++)
                                         ic.Codes += ((byte)buf[27 + j]).ToString("X2") + " ";
                                     ic.isSaveCodes = false;
@@ -817,7 +818,7 @@ namespace DeviceCommon
                             {
                                 if (k == count - 1)
                                 {
-                                    buf = new byte[2 + sendcodes.Length % 124];
+                                    buf = new byte[2 + sendcodes.Length % 62];
                                     if (ic.LoopID <= intMaxValue)
                                         buf[0] = Convert.ToByte(ic.LoopID);
                                     else buf[0] = Convert.ToByte(ic.LoopID - intMaxValue);
@@ -940,7 +941,7 @@ namespace DeviceCommon
                             for (int m = 0; m < rr.Length; m++)
                             {
                                 byte[] tmpBuf = CommonFunction.HexToByte(rr[m]);
-                                Array.Copy(tmpBuf, 0, remainBuf, 16 * m, 16);
+                                Array.Copy(tmpBuf, 0, remainBuf, 16 * m, Math.Min(tmpBuf.Length, 16));
                             }
 
                             ////1代发送开始保存码对应关系前，必须先发0x29清空
