@@ -1378,9 +1378,11 @@ namespace DeviceCommon
                 if (UDPReceive.receiveQueueForDALI.Where(p => p.BytesData[17] == SubnetID && p.BytesData[18] == DeviceID).Count() > 0)
                 {
                     var temp = UDPReceive.receiveQueueForDALI.Where(p => p.BytesData[17] == SubnetID && p.BytesData[18] == DeviceID).ToList();
-                    foreach (var item in temp)
+                    int queueCount = UDPReceive.receiveQueueForDALI.Count;
+                    for (int i = 0; i < queueCount; i++)
                     {
-                        UDPReceive.receiveQueueForDALI.ToList().Remove(item);
+                        var item = UDPReceive.receiveQueueForDALI.Dequeue();
+                        if (!temp.Contains(item)) UDPReceive.receiveQueueForDALI.Enqueue(item);
                     }
                 }
             }
@@ -1401,12 +1403,12 @@ namespace DeviceCommon
                     sendArray = UDPReceive.receiveQueueForDALI.Dequeue().BytesData;
                     if (sendArray[17] == SubnetID && sendArray[18] == DeviceID && sendArray[21] == 0x14 && sendArray[22] == 0x49 && sendArray[25] == 0x00 && sendArray[26] == 0x00)
                     {
-                        break;
+                        return true;
                     }
                 }
                 OnProcess(51 + sendArray[26] / 100);
             }
-            return true;
+            return false;
         }
         #endregion
         #region 调光器相关配置2018/06
