@@ -499,7 +499,7 @@ namespace DeviceCommon
 
         public bool SaveChannelReamrk(LightBasic LightBasicTmp)
         {
-            if (DMXDeviceTypeList.DMXWith512DeviceType.Contains(DeviceType))
+            if (DMXDeviceTypeList.DMXWith512DeviceType.Contains(DeviceType) || DMXDeviceTypeList.DMXWith512NormalDeviceType.Contains(DeviceType))
             {
                 byte[] sndbuf = new byte[22];
                 byte[] temp = CommonFunction.StringToByte(LightBasicTmp.Name);
@@ -1368,7 +1368,7 @@ namespace DeviceCommon
             if (asd.Count > 0)
             {
                 byte maxZoneId = (byte)myLightDimmerList.Select(p => p.ZoneID).Max();
-                var temp = myLightDimmerList.GroupBy(p => p.strRegion);
+                var temp = asd.GroupBy(p => p.strRegion);
                 byte intI = 1;
                 foreach (var temp2 in temp)
                 {
