@@ -761,7 +761,7 @@ namespace DeviceCommon
                 if (PageIndex == 0 || tempf.isSaveInfo)
                 {
                     buf = new byte[32];
-                    buf[0] = 0;
+                    buf[0] = tempf.ID;
                     for (int list = 0; list <= 7; list++) buf[1 + list] = tempf.DataTmp[list];
                     buf[10] = tempf.Compensation;
                     byte[] tmpName = CommonFunction.StringToByte(tempf.Name);
