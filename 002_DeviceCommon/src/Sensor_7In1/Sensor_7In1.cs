@@ -630,6 +630,7 @@ namespace DeviceCommon
                 _tmpBuffer = new byte[1];
                 for (byte intI = 1; intI <= 3; intI++)
                 {
+                    _tmpBuffer = new byte[1];
                     _tmpBuffer[0] = intI;
                     PanelAC.SensorInfo _tmpSensorInfo = new PanelAC.SensorInfo(ProjectGuid);
                     _tmpSensorInfo.ID = intI;
@@ -660,6 +661,7 @@ namespace DeviceCommon
                         return false;
 
                     // Read FaultDetector OutputDevice .....
+                    _tmpBuffer = new byte[1];
                     _tmpBuffer[0] = intI;
                     if (HDLUDP.AddBufToSndList
                         (
@@ -895,6 +897,8 @@ namespace DeviceCommon
                     isSaveSimulate = false;
                     CommonFunction.TimeBetwnNext(20, this);
                 }
+                else
+                    return false;
             }
 
             // Save LogicEnable & isSaveLogicEnable
