@@ -1178,7 +1178,7 @@ namespace DeviceCommon
 
                 if (tmpIRCode.FunctionEnable == 1)
                 {
-                    if (PageIndex == 0)
+                    if (PageIndex == 0 && !string.IsNullOrEmpty(tmpIRCode.Codes))
                     {
                         for (int i = 0; i < 2; i++)
                         {
