@@ -401,7 +401,7 @@ namespace DeviceCommon
             AddrFirstLength = ObjCnt * 4 + 2;
             LeftLength = 0;
 
-            PackCnt = (AddrFirstLength - 10) / 10;
+            PackCnt = (AddrFirstLength - 10) / 8;
             PackCnt++;
             if ((AddrFirstLength - 10) % 8 != 0)
             {
