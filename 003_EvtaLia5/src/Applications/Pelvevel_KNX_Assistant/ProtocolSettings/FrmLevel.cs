@@ -71,6 +71,7 @@ namespace EvtaLia._5
         {
             int i;
 
+            cbSel.Items.Clear();
             if (cbType.SelectedIndex == 0)
             {
                 lbSel.Visible = true;
@@ -119,7 +120,7 @@ namespace EvtaLia._5
 
                 Level = Convert.ToInt32(sbmin.Value);
 
-                if (Level < DL.addressinfo[Sel].PHYSICAL_MIN_LEVEL_POS) Level = DL.addressinfo[Sel].PHYSICAL_MIN_LEVEL_POS;
+                if (this.Type != 0 && Level < DL.addressinfo[Sel].PHYSICAL_MIN_LEVEL_POS) Level = DL.addressinfo[Sel].PHYSICAL_MIN_LEVEL_POS;
 
                 if (this.Type == 0)
                 {
@@ -127,6 +128,7 @@ namespace EvtaLia._5
                     string strAdr = cbSel.Text;
                     strAdr = strAdr.Replace("A", "");
                     Sel = byte.Parse(strAdr);
+                    if (Level < DL.addressinfo[Sel].PHYSICAL_MIN_LEVEL_POS) Level = DL.addressinfo[Sel].PHYSICAL_MIN_LEVEL_POS;
                 }
                 else if (this.Type == 1)
                 {
