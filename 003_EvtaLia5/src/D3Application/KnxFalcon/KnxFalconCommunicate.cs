@@ -110,11 +110,14 @@ namespace KnxCommunication
         {
             GlobalClass.IsDownloadReturn = false;
 
+            this.calculationWorker.DoWork -= calculationWorker_DoWork;
             this.calculationWorker.DoWork +=
                 new DoWorkEventHandler(calculationWorker_DoWork);
+            this.calculationWorker.ProgressChanged -= calculationWorker_ProgressChanged;
             this.calculationWorker.ProgressChanged +=
                 new ProgressChangedEventHandler(calculationWorker_ProgressChanged);
             this.calculationWorker.WorkerReportsProgress = true;
+            this.calculationWorker.RunWorkerCompleted -= calculationWorker_RunWorkerCompleted;
             this.calculationWorker.RunWorkerCompleted +=
                 new RunWorkerCompletedEventHandler(calculationWorker_RunWorkerCompleted);
             this.calculationWorker.WorkerSupportsCancellation = true;
@@ -239,7 +242,7 @@ namespace KnxCommunication
                                     //判断芯片型号																																	
                                     _ptrMemoryAccess2 = _ptrMemoryAccess;
                                     if (arg.DeviceType == 4 || arg.DeviceType == 5 || arg.DeviceType == 6 || arg.DeviceType == 7 ||
-                                        arg.DeviceType == 8 || arg.DeviceType == 10 || arg.DeviceType == 12)
+                                        arg.DeviceType == 8 || arg.DeviceType == 10 || arg.DeviceType == 11 || arg.DeviceType == 12)
                                     {
                                         object data = null;
                                         if (arg.DeviceType == 5)
@@ -505,7 +508,7 @@ namespace KnxCommunication
                                              writeStr);
                                                         goto SetpXinChuLi;
                                                     }
-                                                    if (!pif32_FlashEnd)
+                                                    if (!pif32_FlashEnd && size > 27 && !calculationWorker.CancellationPending)
                                                         goto SetpXinChuLi;
                                                 }
                                                 else
