@@ -218,8 +218,8 @@ namespace EvtaLia._5
                             dgvMain[5, i].Value = false;
                         }
                     }
-                    //当前改变的设备,等于选择的编辑设备时不执行以下代码
-                    if (IsNeedSave && DeviceID !=downIndex && downIndex>0)
+                    //图片列表有未保存的修改时,切换设备前提示保存
+                    if (IsNeedSave && downIndex>0)
                     {
                         if (MessageBox.Show(string.Format(PublicVariable.iniOthers.ReadValue(strSection, "00000"), DeviceAddress), PublicVariable.StrInformation, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) == DialogResult.OK)
                         {
@@ -572,6 +572,7 @@ namespace EvtaLia._5
             {
                 Image pic = Image.FromFile(ofdPic.FileName);
                 dgvDeviceList[6, e.RowIndex].Value = pic;
+                IsNeedSave = true;
             }
         }
 
