@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Diagnostics;
 using System.Threading;
+using System.Runtime.InteropServices;
 using EIBA.Interop.Falcon;
 using KnxCommunication;
 
@@ -143,6 +144,10 @@ namespace EvtaLia._5
                 ptrGroupData.GroupDataIndicationWrite -= OnGroupDataIndicationWrite;
             }
             ptrGroupData = null;
+            if (ptrConnection != null)
+            {
+                Marshal.ReleaseComObject(ptrConnection);
+            }
             ptrConnection = null;
         }
 
