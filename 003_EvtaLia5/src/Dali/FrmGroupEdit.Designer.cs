@@ -199,8 +199,9 @@ namespace EvtaLia._5
                     pnlA.Image = GetIcon(ai.isLampBreak ? (isIn ? "23.png" : "19.png") : ai.isBarretterBreak ? (isIn ? "22.png" : "18.png") : (isIn ? "8.png" : "1.png"));
                     pnlA.Image.Tag = isIn ? 2 : 1;
                 }
-                btn.Image = GetIcon(Convert.ToInt32(btn.Image.Tag) == 0 ? "6.png" : "5.png");
-                btn.Image.Tag = Convert.ToInt32(btn.Image.Tag) == 0 ? 0 : 1;
+                int groupTag = Convert.ToInt32(btn.Image.Tag) == 0 ? 0 : 1;
+                btn.Image = GetIcon(groupTag == 0 ? "6.png" : "5.png");
+                btn.Image.Tag = groupTag;
                 GetCurrentClick();
                 showDgv();
                 if (!isChooseDimming)
