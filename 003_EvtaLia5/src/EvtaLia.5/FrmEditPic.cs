@@ -146,7 +146,7 @@ namespace EvtaLia._5
             }
 
             Graphics g = Graphics.FromImage(myImg1);
-            Rectangle MyRect = new Rectangle(0, 0, picDIY.Width - 10, picDIY.Height);
+            RectangleF MyRect = new RectangleF(MyMoveLeft, MyMoveTop, picDIY.Width - 10, picDIY.Height);
             StringFormat stringFormat = new StringFormat();
             stringFormat.FormatFlags = StringFormatFlags.DisplayFormatControl;
             stringFormat.Alignment = StringAlignment.Center;
@@ -242,8 +242,8 @@ namespace EvtaLia._5
                     return;
                 }
 
-                picDIY.Image = System.Drawing.Image.FromStream(stream);
-                picDIYTmp.Image = System.Drawing.Image.FromStream(stream);
+                picDIY.Image = new Bitmap(System.Drawing.Image.FromStream(stream));
+                picDIYTmp.Image = new Bitmap(System.Drawing.Image.FromStream(stream));
                 picDIY.Width = picDIY.Image.Width;
                 picDIY.Height = picDIY.Image.Height;
                 picDIYTmp.Width = picDIYTmp.Image.Width;
