@@ -245,14 +245,14 @@ namespace EvtaLia._5
             try
             {
                 List<IrCodeValue> irCodeValues = GetIRCodeValueForList(null, 1);
-                if (irCodeValues == null || irCodeValues.Count == 0)
+                if (dgvDeviceList.RowCount <= 0)
                 {
                     IrCodeClass.DeleteIRCodeListToDB(DeviceID);
                     isOK = true;
                 }
                 else
                 {
-                    isOK = IrCodeClass.SaveIRCodeListToDB(irCodeValues, DeviceID);
+                    isOK = irCodeValues != null && IrCodeClass.SaveIRCodeListToDB(irCodeValues, DeviceID);
                 }
             }
             catch
@@ -469,6 +469,7 @@ namespace EvtaLia._5
             }
             catch
             {
+                return null;
             }
             finally
             {
