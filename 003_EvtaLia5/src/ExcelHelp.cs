@@ -96,6 +96,7 @@ namespace EvtaLia._5
             }
             catch
             {
+                return false;
             }
             return true;
         }
@@ -124,7 +125,7 @@ namespace EvtaLia._5
             }
             catch
             {
-
+                throw;
             }
         }
 
