@@ -81,8 +81,11 @@ namespace EvtaLia._5
                     return;
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, PublicVariable.StrError,
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void FrmAddDevice_Load(object sender, EventArgs e)
