@@ -100,6 +100,8 @@ namespace EvtaLia._5
 
         private void calculationWorkerExport_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                ExportResult = 1;
             this.Close();
         }
 
