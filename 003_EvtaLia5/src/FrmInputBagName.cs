@@ -92,7 +92,7 @@ namespace EvtaLia._5
                         strSql = "insert into BagLink(Address,BagType,FileDate) values(?,0,'" + fileDate + "')";
                         OledbHelper.ExecuteNonQuery(strSql, OledbHelper.DbDataConnString, new OleDbParameter[] { new OleDbParameter("@Address", strAddress) });
 
-                        strSql = "select * from BagLink where Address=?";
+                        strSql = "select * from BagLink where Address=? and BagType=0";
                         index = (int)OledbHelper.ExecuteScalar(strSql, OledbHelper.DbDataConnString, new OleDbParameter[] { new OleDbParameter("@Address", strAddress) });
                         bagName = strAddress;
                     }
