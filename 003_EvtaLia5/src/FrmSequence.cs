@@ -559,6 +559,7 @@ namespace EvtaLia._5
                                 bResult = true;
                                
                                 Marshal.ReleaseComObject(conCus);
+                                conCus = null;
                                 
                             }
                         }
@@ -697,6 +698,7 @@ namespace EvtaLia._5
                                 _ptrMemoryAccess.Write(0, 11, EibPropertyDataType.PDT_GENERIC_06, 1, 1,strHex,false);
                                  
                                 Marshal.ReleaseComObject(conCus);
+                                conCus = null;
                                 
                                 //写入数据库
                                 bModify = true;
@@ -925,6 +927,7 @@ namespace EvtaLia._5
                                 _ptrMemoryAccess.Write(0, 11, EibPropertyDataType.PDT_GENERIC_06, 1, 1, strHex, false);
 
                                 Marshal.ReleaseComObject(conCus);
+                                conCus = null;
 
                                 //写入数据库
                                 bModify = true;
