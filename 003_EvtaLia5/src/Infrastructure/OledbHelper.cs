@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace EvtaLia._5
@@ -51,9 +53,15 @@ namespace EvtaLia._5
             {
                 if (file == null || File.Exists(file) || !File.Exists(Path.ChangeExtension(file, ".sql")))
                     return;
-                File.WriteAllBytes(file, new byte[0]);     //空文件，由脚本建表
                 try
                 {
+#if OLEDB_SQLITE
+                    File.WriteAllBytes(file, new byte[0]);     //替身的 SQLite 空库，由脚本建表
+#else
+                    object cat = Activator.CreateInstance(Type.GetTypeFromProgID("ADOX.Catalog"));     //空库，由脚本建表
+                    cat.GetType().InvokeMember("Create", BindingFlags.InvokeMethod, null, cat, new object[] { connStr });
+                    Marshal.ReleaseComObject(cat);
+#endif
                     using (OleDbConnection conn = new OleDbConnection(connStr))
                     {
                         conn.Open();
