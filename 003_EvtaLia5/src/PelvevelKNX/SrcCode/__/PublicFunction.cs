@@ -235,6 +235,10 @@ namespace EvtaLia._5
                     {
                         image.Save(ms, System.Drawing.Imaging.ImageFormat.Icon);
                     }
+                    else
+                    {
+                        image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                    }
                     byte[] buffer = new byte[ms.Length];
                     //Image.Save()会改变MemoryStream的Position，需要重新Seek到Begin
                     ms.Seek(0, SeekOrigin.Begin);
@@ -546,7 +550,8 @@ namespace EvtaLia._5
         //判断是否为数字
         public static bool IsNumeric(string value)
         {
-            return Regex.IsMatch(value, @"^[0-9]*$");
+            long tmp;
+            return Regex.IsMatch(value, @"^[0-9]+$") && long.TryParse(value, out tmp);
         }
 
         /// <summary>
@@ -666,8 +671,7 @@ namespace EvtaLia._5
 
         public static int Compare(DateTime dt1, DateTime dt2)
         {
-            return ((dt1.Hour * 60 + dt1.Minute) * 60 + dt1.Second) * 1000 + dt1.Millisecond -
-                ((dt2.Hour * 60 + dt2.Minute) * 60 + dt2.Second) * 1000 - dt2.Millisecond;
+            return (int)(dt1 - dt2).TotalMilliseconds;
         }
 
         /// <byte[]>
