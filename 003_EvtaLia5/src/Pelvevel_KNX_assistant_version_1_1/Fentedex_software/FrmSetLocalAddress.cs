@@ -143,8 +143,9 @@ namespace EvtaLia._5
                     GatewayMgt.SetLocalConfiguration(sBSTREdiGuid, _sConnectionParameter, localConfigReceived);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             Cursor.Current = Cursors.Default;
         }
