@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace CommonUserControl
 {
@@ -51,7 +53,13 @@ namespace CommonUserControl
         /// </summary>
         private static void CreateFromScript(string path, string script)
         {
+#if OLEDB_SQLITE
             File.WriteAllBytes(path, new byte[0]);
+#else
+            object cat = Activator.CreateInstance(Type.GetTypeFromProgID("ADOX.Catalog"));
+            cat.GetType().InvokeMember("Create", BindingFlags.InvokeMethod, null, cat, new object[] { ConnectionString(path) });
+            Marshal.ReleaseComObject(cat);
+#endif
             try
             {
                 using (OleDbConnection conn = new OleDbConnection(ConnectionString(path)))
