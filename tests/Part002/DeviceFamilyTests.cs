@@ -80,5 +80,18 @@ namespace Tests.Part002
             Assert.True(again.ReadDeviceConfig(0));
             Assert.Equal("Hall ceiling", again.myLightDimmerList.Single(c => c.LoopID == 2).Name);
         }
+
+        [Fact]
+        public void Curtain_AChangedBackwardNameComesBack()
+        {
+            CurtainModule curtain = (CurtainModule)fx.Add(700);
+            Assert.True(curtain.ReadDeviceConfig(0));
+            curtain.myCurtainChannel[0].BackwardName = "Blind down";
+            Assert.True(curtain.SaveDeviceConfig(0));
+
+            CurtainModule again = fx.Open(fx.Sim(curtain), new CurtainModule());
+            Assert.True(again.ReadDeviceConfig(0));
+            Assert.Equal("Blind down", again.myCurtainChannel.Single(c => c.LoopID == 1).BackwardName);
+        }
     }
 }

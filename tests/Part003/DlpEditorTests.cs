@@ -56,7 +56,7 @@ namespace Tests
 
         private static DataGridView MainGrid(string address, string model, int id)
         {
-            DataGridView dgv = new DataGridView();
+            DataGridView dgv = new DataGridView { AllowUserToAddRows = false };     // as FrmMain's list
             for (int i = 0; i < 6; i++) dgv.Columns.Add("c" + i, "c" + i);
             dgv.Rows.Add(1, address, model, "test", id, true);
             return dgv;
@@ -79,6 +79,18 @@ namespace Tests
             return frm;
         }
 
+        //添加:按键图片、工作模式 1、按键 1 的两个状态
+        private static void AddTwoPictures(FrmEditDlpPanel frm, int id, DataGridView dgvPics)
+        {
+            FrmAddPicList add = new FrmAddPicList(5, id, "1.1.11", "M/DLP06.1(V1.0)", "dlp", frm);
+            add.Show();
+            ((ComboBox)Field(add, "cboMode")).SelectedIndex = 1;
+            ((DataGridView)Field(add, "dgvPic")).SelectAll();
+            Call(add, "btnAdd_Click");
+            add.Close();
+            Pump(() => dgvPics.RowCount == 2);
+        }
+
         [Fact]
         public void DlpPicturesAddedSavedBaggedExportedImportedDownloaded()
         {
@@ -87,14 +99,7 @@ namespace Tests
             DataGridView dgvPics;
             FrmEditDlpPanel frm = OpenDlp(id, out dgvPics);
 
-            //添加:按键图片、工作模式 1、按键 1 的两个状态
-            FrmAddPicList add = new FrmAddPicList(5, id, "1.1.11", "M/DLP06.1(V1.0)", "dlp", frm);
-            add.Show();
-            ((ComboBox)Field(add, "cboMode")).SelectedIndex = 1;
-            ((DataGridView)Field(add, "dgvPic")).SelectAll();
-            Call(add, "btnAdd_Click");
-            add.Close();
-            Pump(() => dgvPics.RowCount == 2);
+            AddTwoPictures(frm, id, dgvPics);
 
             //保存到数据库:重新打开编辑窗体时读回
             Call(frm, "btnSaveList_Click");
@@ -131,6 +136,39 @@ namespace Tests
             Assert.Contains("-> 1.1.11 MemoryWrite @4000", LogTail(logStart));
 
             frm.IsNeedSave = false;
+            frm.Close();
+        }
+
+        //改了图片列表再在下拉菜单里选另一个面板:先提示保存,确定后列表存进数据库
+        [Fact]
+        public void DlpEditedPicturesAreOfferedForSavingWhenAnotherPanelIsChosen()
+        {
+            Setup();
+            int id = AddDevice("1.1.11", "M/DLP06.1(V1.0)", "dlp");
+            AddDevice("1.1.13", "M/DLP06.1(V1.0)", "dlp2");
+            DataGridView dgvPics;
+            FrmEditDlpPanel frm = OpenDlp(id, out dgvPics);
+            AddTwoPictures(frm, id, dgvPics);
+
+            int asked = 0;
+            Timer ok = new Timer { Interval = 100 };
+            ok.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    asked++;
+                    f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                }
+            };
+            ok.Start();
+            ((ComboBox)Field(frm, "cboDeviceItems")).SelectedItem = "1.1.13(dlp2)";
+            ok.Stop();
+            Assert.Equal(1, asked);
+            Assert.False(frm.IsNeedSave);
+            frm.Close();
+
+            frm = OpenDlp(id, out dgvPics);
+            Pump(() => dgvPics.RowCount == 2);
             frm.Close();
         }
 

@@ -121,5 +121,12 @@ namespace Tests.Part003
                 Assert.Equal(serial, Field<TextBox>(frm, "txtHex1").Text);
             }
         }
+
+        // the resend and pause loops wait on PublicFunction.Compare: across midnight it still counts the time passed
+        [Fact]
+        public void WaitsCountTheTimeAcrossMidnight()
+        {
+            Assert.Equal(2000, PublicFunction.Compare(new DateTime(2026, 12, 13, 0, 0, 1), new DateTime(2026, 12, 12, 23, 59, 59)));
+        }
     }
 }
