@@ -1,5 +1,5 @@
 // Stand-in for the KNX Falcon library's COM interop assembly (EIBA.Interop.Falcon), which can't be had here.
-// Only the types and members that 003_EvtaLia5 uses (worklists/003-gaps.md a6), with every spelling the code uses.
+// Only the types and members that 003_EvtaLia5 uses, with every spelling the code uses.
 // Behind them is a simulated KNX bus in this process (FalconBus.cs), read from FalconBus.txt next to the program.
 // The objects the program hands to Marshal.ReleaseComObject (connection, MemoryAccessClass, PropertyAccess,
 // DeviceClass, ConnectionlessClass) are real runtime-callable wrappers around in-process objects (see FalconBus.cs),

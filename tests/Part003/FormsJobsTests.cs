@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests.Part003
 {
-    // the jobs behind FrmMain's menus (issue 7) run through the program's forms against the Falcon stand-in (FalconBus.txt)
+    // the jobs behind FrmMain's menus run through the program's forms against the Falcon stand-in (FalconBus.txt)
     [Collection("Part003")]
     public class FormsJobsTests
     {
