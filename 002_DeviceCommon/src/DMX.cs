@@ -370,8 +370,8 @@ namespace DeviceCommon
             {
                 buf[i] = Convert.ToByte(IPMac.Split('.')[i - 8], 16);
             }
-            buf[14] = Convert.ToByte(23);
-            buf[15] = Convert.ToByte(112);
+            buf[14] = 23;
+            buf[15] = 112;
             buf[16] = DMXChannel;
             buf[17] = Convert.ToByte(DMXPort / 256);
             buf[18] = Convert.ToByte(DMXPort % 256);

@@ -137,12 +137,12 @@ namespace DeviceCommon
                 {
                     bufTemp = new byte[9];
                     bufTemp[0] = curTemp.MotorRotation;
-                    bufTemp[3] = byte.Parse(1.ToString());
-                    bufTemp[4] = byte.Parse(244.ToString());//四首末前进慢速 =500+上限/2
-                    bufTemp[5] = byte.Parse(1.ToString());
-                    bufTemp[6] = byte.Parse(244.ToString());
-                    bufTemp[7] = byte.Parse(1.ToString());
-                    bufTemp[8] = byte.Parse(244.ToString());
+                    bufTemp[3] = 1;
+                    bufTemp[4] = 244;//四首末前进慢速 =500+上限/2
+                    bufTemp[5] = 1;
+                    bufTemp[6] = 244;
+                    bufTemp[7] = 1;
+                    bufTemp[8] = 244;
                     if (HDLUDP.AddBufToSndList(ref bufTemp, 7936, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
                     {
                         curTemp.isSaveBasicInfo = false;

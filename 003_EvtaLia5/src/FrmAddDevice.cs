@@ -91,32 +91,31 @@ namespace EvtaLia._5
         private void FrmAddDevice_Load(object sender, EventArgs e)
         {
             cboDeviceType.Items.Clear();
-            List<string> strDevice = new List<string>();
-            strDevice = DeviceInfo.ReadDeviceType();
+            List<string> strDevice = DeviceInfo.ReadDeviceType();
 
-            cboDeviceType.Items.Add(strDevice[0].ToString());
-            cboDeviceType.Items.Add(strDevice[3].ToString());
-
-            cboDeviceType.Items.Add("------------------------------------");
-            cboDeviceType.Items.Add(strDevice[5].ToString());
+            cboDeviceType.Items.Add(strDevice[0]);
+            cboDeviceType.Items.Add(strDevice[3]);
 
             cboDeviceType.Items.Add("------------------------------------");
-            cboDeviceType.Items.Add(strDevice[6].ToString());
+            cboDeviceType.Items.Add(strDevice[5]);
 
             cboDeviceType.Items.Add("------------------------------------");
-            cboDeviceType.Items.Add(strDevice[8].ToString());
+            cboDeviceType.Items.Add(strDevice[6]);
 
             cboDeviceType.Items.Add("------------------------------------");
-            cboDeviceType.Items.Add(strDevice[1].ToString());
-            cboDeviceType.Items.Add(strDevice[4].ToString());
+            cboDeviceType.Items.Add(strDevice[8]);
 
             cboDeviceType.Items.Add("------------------------------------");
-            cboDeviceType.Items.Add(strDevice[2].ToString());
-            cboDeviceType.Items.Add(strDevice[9].ToString());
-            cboDeviceType.Items.Add(strDevice[13].ToString());
+            cboDeviceType.Items.Add(strDevice[1]);
+            cboDeviceType.Items.Add(strDevice[4]);
 
             cboDeviceType.Items.Add("------------------------------------");
-            cboDeviceType.Items.Add(strDevice[12].ToString());
+            cboDeviceType.Items.Add(strDevice[2]);
+            cboDeviceType.Items.Add(strDevice[9]);
+            cboDeviceType.Items.Add(strDevice[13]);
+
+            cboDeviceType.Items.Add("------------------------------------");
+            cboDeviceType.Items.Add(strDevice[12]);
 
             if (PublicVariable.isSELDEREN)
             {
@@ -126,18 +125,17 @@ namespace EvtaLia._5
             else if (PublicVariable.isObvovik)
             {
                 cboDeviceType.Items.Clear();
-                strDevice = new List<string>();
                 strDevice = DeviceInfo.ReadDeviceTypeForAcematic();
-                cboDeviceType.Items.Add(strDevice[3].ToString());
-                cboDeviceType.Items.Add(strDevice[5].ToString());
-                cboDeviceType.Items.Add(strDevice[6].ToString());
+                cboDeviceType.Items.Add(strDevice[3]);
+                cboDeviceType.Items.Add(strDevice[5]);
+                cboDeviceType.Items.Add(strDevice[6]);
                 cboDeviceType.Items.Add("------------------------------------");
-                cboDeviceType.Items.Add(strDevice[0].ToString());
-                cboDeviceType.Items.Add(strDevice[2].ToString());
+                cboDeviceType.Items.Add(strDevice[0]);
+                cboDeviceType.Items.Add(strDevice[2]);
                 cboDeviceType.Items.Add("------------------------------------");
-                cboDeviceType.Items.Add(strDevice[1].ToString());
-                cboDeviceType.Items.Add(strDevice[4].ToString());
-                cboDeviceType.Items.Add(strDevice[7].ToString());
+                cboDeviceType.Items.Add(strDevice[1]);
+                cboDeviceType.Items.Add(strDevice[4]);
+                cboDeviceType.Items.Add(strDevice[7]);
             }
             else if (PublicVariable.isPelvevel)
             {

@@ -193,8 +193,7 @@ namespace EvtaLia._5
             this.Text = tslblAddress.Text + DeviceAddress.ToString() + " | " + tslblRemark.Text + DeviceRemark + " | "+ tslModel.Text + DeviceModel;
 
             dgvDeviceList.Rows.Clear();
-            List<IrCodeValue> irCodeValues = new List<IrCodeValue>();
-            irCodeValues = IrCodeClass.ReadIRCodeListForDB(DeviceID);
+            List<IrCodeValue> irCodeValues = IrCodeClass.ReadIRCodeListForDB(DeviceID);
             AddIRCodeListToDeviceList(irCodeValues);
 
             
