@@ -1352,10 +1352,10 @@ namespace DeviceCommon
 
         public void CheckZoneID()
         {
-            List<LightBasic> asd = myLightDimmerList.Where(p => p.strRegion == ControlCommonCscont.myLanguageList[155].CurrentDisplay && p.ZoneID != 0).ToList();
-            if(asd.Count>0)
+            List<LightBasic> channels = myLightDimmerList.Where(p => p.strRegion == ControlCommonCscont.myLanguageList[155].CurrentDisplay && p.ZoneID != 0).ToList();
+            if(channels.Count>0)
             {
-                foreach (LightBasic temp in asd)
+                foreach (LightBasic temp in channels)
                 {
                     LightBasic lightBasicTmp = myLightDimmerList.Where(p => p.strRegion != ControlCommonCscont.myLanguageList[155].CurrentDisplay && p.ZoneID == temp.ZoneID).FirstOrDefault();
                     if (lightBasicTmp != null)
@@ -1364,11 +1364,11 @@ namespace DeviceCommon
                     }
                 }
             }
-            asd = myLightDimmerList.Where(p => p.strRegion != ControlCommonCscont.myLanguageList[155].CurrentDisplay && p.ZoneID == 0).ToList();
-            if (asd.Count > 0)
+            channels = myLightDimmerList.Where(p => p.strRegion != ControlCommonCscont.myLanguageList[155].CurrentDisplay && p.ZoneID == 0).ToList();
+            if (channels.Count > 0)
             {
                 byte maxZoneId = (byte)myLightDimmerList.Select(p => p.ZoneID).Max();
-                var temp = asd.GroupBy(p => p.strRegion);
+                var temp = channels.GroupBy(p => p.strRegion);
                 byte intI = 1;
                 foreach (var temp2 in temp)
                 {
