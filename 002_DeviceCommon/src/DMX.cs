@@ -726,16 +726,7 @@ namespace DeviceCommon
                                 l.DeviceGuid = DeviceGuid;
                                 l.StarPhysicalAddress = Convert.ToByte(i + 1);
                                 l.LoopID = LogicalChannelID[i];
-                                LogicLight me = myLogicLight.Where(p => p.LoopID == l.LoopID).FirstOrDefault();
-                                if (me == null)
-                                {
-                                    myLogicLight.Add(l);
-                                }
-                                else
-                                {
-                                    myLogicLight.ToList().Find(p => p.LoopID == l.LoopID).DeviceGuid = l.DeviceGuid;
-                                    myLogicLight.ToList().Find(p => p.LoopID == l.LoopID).StarPhysicalAddress = l.StarPhysicalAddress;
-                                }
+                                myLogicLight.Add(l);
                             }
                         }
                         CommonFunction.TimeBetwnNext(10, this);
