@@ -102,71 +102,71 @@ namespace DeviceCommon
 
         public void SwitchName()
         {
-            if (ControlCommonCscont.myLanguageList[53].CurrentDisplay == CatalogName)
+            if (ControlCommonCscont.myLanguageList[53].English == CatalogName || ControlCommonCscont.myLanguageList[53].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[53].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[54].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[54].English == CatalogName || ControlCommonCscont.myLanguageList[54].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[54].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[55].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[55].English == CatalogName || ControlCommonCscont.myLanguageList[55].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[55].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[56].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[56].English == CatalogName || ControlCommonCscont.myLanguageList[56].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[56].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[57].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[57].English == CatalogName || ControlCommonCscont.myLanguageList[57].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[57].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[58].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[58].English == CatalogName || ControlCommonCscont.myLanguageList[58].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[58].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[59].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[59].English == CatalogName || ControlCommonCscont.myLanguageList[59].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[59].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[60].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[60].English == CatalogName || ControlCommonCscont.myLanguageList[60].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[60].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[577].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[577].English == CatalogName || ControlCommonCscont.myLanguageList[577].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[577].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[62].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[62].English == CatalogName || ControlCommonCscont.myLanguageList[62].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[62].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[63].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[63].English == CatalogName || ControlCommonCscont.myLanguageList[63].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[63].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[64].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[64].English == CatalogName || ControlCommonCscont.myLanguageList[64].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[64].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[71].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[71].English == CatalogName || ControlCommonCscont.myLanguageList[71].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[71].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[925].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[925].English == CatalogName || ControlCommonCscont.myLanguageList[925].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[925].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[866].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[866].English == CatalogName || ControlCommonCscont.myLanguageList[866].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[866].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[867].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[867].English == CatalogName || ControlCommonCscont.myLanguageList[867].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[867].CurrentDisplay;
             }
-            else if (ControlCommonCscont.myLanguageList[868].CurrentDisplay == CatalogName)
+            else if (ControlCommonCscont.myLanguageList[868].English == CatalogName || ControlCommonCscont.myLanguageList[868].Chinese == CatalogName)
             {
                 CatalogName = ControlCommonCscont.myLanguageList[868].CurrentDisplay;
             }

@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using BusproDevice;
+using CommonUserControl;
 using DeviceCommon;
 using Xunit;
 
@@ -46,6 +47,23 @@ namespace Tests.Part002
             Assert.True(DeviceBasic.CompareStrings(sensor.DeviceCategory) > DeviceBasic.CompareStrings(curtain.DeviceCategory));
             Assert.True(sensor.isOneChannelTemperatureSensor);
             Assert.True(DeviceBasic.CheckCompanyDeviceType(700));
+        }
+
+        [Fact]
+        public void CatalogName_FollowsALanguageSwitch_AndKeepsItsImage()
+        {
+            DeviceCatalog catalog = new DeviceCatalog("Dimmer module");
+            try
+            {
+                ControlCommonCscont.LanguageID = 1;
+                catalog.SwitchName();
+                Assert.Equal("调光模块", catalog.CatalogName);
+                Assert.Same(CsConst.DimmerType, catalog.Image);
+            }
+            finally
+            {
+                ControlCommonCscont.LanguageID = 0;
+            }
         }
 
         [Fact]
