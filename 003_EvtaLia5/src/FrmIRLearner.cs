@@ -246,8 +246,7 @@ namespace EvtaLia._5
                 List<IrCodeValue> irCodeValues = GetIRCodeValueForList(null, 1);
                 if (dgvDeviceList.RowCount <= 0)
                 {
-                    IrCodeClass.DeleteIRCodeListToDB(DeviceID);
-                    isOK = true;
+                    isOK = IrCodeClass.DeleteIRCodeListToDB(DeviceID);
                 }
                 else
                 {

@@ -222,13 +222,19 @@ namespace EvtaLia._5
         /// <returns>保存是否成功</returns>
         public static bool SaveIRCodeListToDB(List<IrCodeValue> irCodeValues, int deviceIndex)
         {
+            OleDbConnection conn = null;
             try
             {
+                conn = OledbHelper.Open(OledbHelper.DbDataConnString);
+                OleDbTransaction tran = conn.BeginTransaction();     //删除与写入同一事务：中途失败时关闭连接即回滚，旧码不丢
                 string sql = "delete from IrCodeList where DeviceIndex=@Index";
                 OleDbParameter param = new OleDbParameter("@Index", deviceIndex);
-                OledbHelper.ExecuteNonQuery(sql, OledbHelper.DbDataConnString, param);
+                OledbHelper.ExecuteNonQuery(sql, tran, param);
                 if (irCodeValues == null || irCodeValues.Count == 0)
+                {
+                    tran.Commit();
                     return true;
+                }
                 foreach (IrCodeValue irCodeValue in irCodeValues)
                 {
                     sql = "insert into IrCodeList(DeviceIndex,IrType,IrID,IrRemark,IrCode) values(@DeviceIndex,@IrType,@IrID,@IrRemark,@IrCode)";
@@ -243,8 +249,9 @@ namespace EvtaLia._5
                     paramarray.Add(param);
                     param = new OleDbParameter("@IrCode", irCodeValue.Code);
                     paramarray.Add(param);
-                    OledbHelper.ExecuteNonQuery(sql, OledbHelper.DbDataConnString, paramarray.ToArray());
+                    OledbHelper.ExecuteNonQuery(sql, tran, paramarray.ToArray());
                 }
+                tran.Commit();
                 return true;
             }
             catch
@@ -253,6 +260,8 @@ namespace EvtaLia._5
             }
             finally
             {
+                if (conn != null)
+                    conn.Close();
             }
         }
         /// <summary>
@@ -294,16 +303,18 @@ namespace EvtaLia._5
         /// 删除红外码在DB中记录
         /// </summary>
         /// <param name="deviceIndex">设备在DB中的ID值</param>
-        public static void DeleteIRCodeListToDB(int deviceIndex)
+        /// <returns>删除是否成功</returns>
+        public static bool DeleteIRCodeListToDB(int deviceIndex)
         {
             try
             {
                 string sql = "delete from IrCodeList where DeviceIndex=@Index";
                 OleDbParameter param = new OleDbParameter("@Index", deviceIndex);
                 OledbHelper.ExecuteNonQuery(sql, OledbHelper.DbDataConnString, param);
+                return true;
             }
             catch
-            { }
+            { return false; }
         }
     }
 }

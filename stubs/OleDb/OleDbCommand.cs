@@ -59,6 +59,7 @@ namespace System.Data.OleDb
 
         public string CommandText { get; set; }
         public OleDbConnection Connection { get; set; }
+        public OleDbTransaction Transaction { get; set; }
         public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
 
         public int ExecuteNonQuery()
@@ -105,6 +106,8 @@ namespace System.Data.OleDb
             if (markers > Parameters.Count)
                 throw new InvalidOperationException("No value given for one or more required parameters.");
             SqliteCommand c = new SqliteCommand(sql, Connection.Inner);
+            if (Transaction != null)
+                c.Transaction = Transaction.Inner;
             for (int i = 0; i < markers; i++)
             {
                 object v = Parameters[i].Value;

@@ -45,6 +45,11 @@ namespace System.Data.OleDb
             Inner.Open();
         }
 
+        public OleDbTransaction BeginTransaction()
+        {
+            return new OleDbTransaction(this, Inner.BeginTransaction());
+        }
+
         public void Close()
         {
             if (Inner != null)
@@ -75,6 +80,26 @@ namespace System.Data.OleDb
                     t.Rows.Add(null, null, r.GetString(0), "TABLE");
             }
             return t;
+        }
+    }
+
+    /// <summary>An SQLite transaction; closing the connection before Commit rolls it back, as Jet does.</summary>
+    internal sealed class OleDbTransaction
+    {
+        internal SqliteTransaction Inner;
+
+        internal OleDbTransaction(OleDbConnection connection, SqliteTransaction inner)
+        {
+            Connection = connection;
+            Inner = inner;
+        }
+
+        public OleDbConnection Connection { get; private set; }
+
+        public void Commit()
+        {
+            Inner.Commit();
+            Connection = null;
         }
     }
 

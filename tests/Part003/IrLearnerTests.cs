@@ -171,6 +171,37 @@ namespace Tests.Part003
             Assert.Equal("0A 1B 2C", saved.Code);
         }
 
+        // a save that the database refuses partway (here at its second code, the one saved before) keeps the list saved before, and says it failed
+        [Fact]
+        public void SaveFailingPartwayKeepsTheSavedList()
+        {
+            FrmIRLearner irl = Learner("1.1.32", Row(1, 0, 5, "Power", "0A 1B 2C"));
+            Ctl<Button>(irl, "btnSaveList").PerformClick();
+            Ctl<DataGridView>(irl, "dgvDeviceList").Rows.Insert(0, Row(2, 0, 6, "Mute", "0D"));
+            Type db = typeof(IrCodeValue).Assembly.GetType("EvtaLia._5.OledbHelper");
+            string conn = (string)db.GetProperty("DbDataConnString").GetValue(null, null);
+            MethodInfo sql = db.GetMethods().First(m => m.Name == "ExecuteNonQuery" && m.GetParameters().Length == 3 && m.GetParameters()[1].ParameterType == typeof(string));
+            sql.Invoke(null, new object[] { "create trigger RefuseSix before insert on IrCodeList when NEW.IrID = 5 begin select raise(abort, 'refused'); end", conn, null });
+            string error = null;
+            System.Windows.Forms.Timer t = Answer(f =>
+            {
+                error = MessageText(f);
+                f.Close();
+            });
+            try
+            {
+                Ctl<Button>(irl, "btnSaveList").PerformClick();
+            }
+            finally
+            {
+                t.Stop();
+                sql.Invoke(null, new object[] { "drop trigger RefuseSix", conn, null });
+            }
+
+            Assert.NotNull(error);
+            Assert.Equal(5, ((List<IrCodeValue>)Ir("ReadIRCodeListForDB", irl.DeviceID)).Single().ID);
+        }
+
         [Fact]
         public void EditRefusesEmptyOrNonNumericID()
         {

@@ -32,7 +32,7 @@ namespace EvtaLia._5
 
         private static readonly object creating = new object();
 
-        private static OleDbConnection Open(string connStr)
+        public static OleDbConnection Open(string connStr)
         {
             CreateIfMissing(connStr);
             OleDbConnection conn = new OleDbConnection(connStr);
@@ -128,6 +128,15 @@ namespace EvtaLia._5
                 cmd.Parameters.Clear();
                 return n;
             }
+        }
+
+        public static int ExecuteNonQuery(string sql, OleDbTransaction tran, params OleDbParameter[] p)
+        {
+            OleDbCommand cmd = Command(sql, tran.Connection, p);
+            cmd.Transaction = tran;
+            int n = cmd.ExecuteNonQuery();
+            cmd.Parameters.Clear();
+            return n;
         }
 
         public static OleDbDataReader ExecuteReader(string sql, params OleDbParameter[] p)
