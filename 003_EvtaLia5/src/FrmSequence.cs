@@ -701,8 +701,7 @@ namespace EvtaLia._5
                                 conCus = null;
                                 
                                 //写入数据库
-                                bModify = true;
-                                SaveToDB(txtHex2.Text.Trim(), txtInt2.Text.Trim());
+                                bModify = SaveToDB(txtHex2.Text.Trim(), txtInt2.Text.Trim());
 
                                 //修改配置文件
                                 PublicVariable.iniDefault.WriteValue("Serial", "Record",txtHex2.Text.Trim());
@@ -749,7 +748,7 @@ namespace EvtaLia._5
         }
 
         #region 保存记录为数据库
-        private void SaveToDB(string strHex,string strMAC)
+        private bool SaveToDB(string strHex,string strMAC)
         {
             try
             {
@@ -782,9 +781,11 @@ namespace EvtaLia._5
                 list.Add(op);
  
                 OledbHelper.ExecuteNonQuery(sqlString, OledbHelper.DbDataConnString, list.ToArray());
+                return true;
             }
             catch
             { 
+                return false;
             }
         }
         #endregion
@@ -930,8 +931,7 @@ namespace EvtaLia._5
                                 conCus = null;
 
                                 //写入数据库
-                                bModify = true;
-                                SaveToDB(txtHex3.Text.Trim(), txtInt3.Text.Trim() );
+                                bModify = SaveToDB(txtHex3.Text.Trim(), txtInt3.Text.Trim() );
                             }
                         }
                     }

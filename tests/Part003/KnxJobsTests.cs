@@ -122,6 +122,45 @@ namespace Tests.Part003
             }
         }
 
+        // a serial number written to the device but not recorded in the history (the database refuses it) is reported as failed
+        [Fact]
+        public void SerialNumberWithoutItsHistoryRecordIsReportedFailed()
+        {
+            Type db = typeof(PublicVariable).Assembly.GetType("EvtaLia._5.OledbHelper");
+            string conn = (string)db.GetProperty("DbDataConnString").GetValue(null, null);
+            MethodInfo sql = db.GetMethods().First(m => m.Name == "ExecuteNonQuery" && m.GetParameters().Length == 3 && m.GetParameters()[1].ParameterType == typeof(string));
+            sql.Invoke(null, new object[] { "alter table MACList rename to MACListAway", conn, null });
+            string shown = null;
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    shown = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    f.Close();
+                }
+            };
+            try
+            {
+                using (FrmSequence frm = new FrmSequence())
+                {
+                    frm.Show();
+                    Field<NumericUpDown>(frm, "nuAddress1").Value = 1;
+                    Field<NumericUpDown>(frm, "nuAddress2").Value = 1;
+                    Field<NumericUpDown>(frm, "nuAddress3").Value = 10;
+                    Field<MaskedTextBox>(frm, "txtHex3").Text = "00.AB.12.34.56.02";
+                    t.Start();
+                    Call(frm, "btnManually_Click");
+                }
+            }
+            finally
+            {
+                t.Stop();
+                sql.Invoke(null, new object[] { "alter table MACListAway rename to MACList", conn, null });
+            }
+            Assert.Equal(PublicVariable.iniOthers.ReadValue("Public", "00006"), shown);
+        }
+
         // the resend and pause loops wait on PublicFunction.Compare: across midnight it still counts the time passed
         [Fact]
         public void WaitsCountTheTimeAcrossMidnight()
