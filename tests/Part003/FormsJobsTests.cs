@@ -67,7 +67,7 @@ namespace Tests.Part003
         }
 
         // SQL on the program's device database through its own (internal) OledbHelper
-        static object Db(string method, string sql)
+        internal static object Db(string method, string sql)
         {
             Type h = typeof(PublicVariable).Assembly.GetType("EvtaLia._5.OledbHelper");
             MethodInfo m = h.GetMethods().First(x => x.Name == method && x.GetParameters().Length == 3 && x.GetParameters()[1].ParameterType == typeof(string));

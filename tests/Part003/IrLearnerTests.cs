@@ -178,10 +178,7 @@ namespace Tests.Part003
             FrmIRLearner irl = Learner("1.1.32", Row(1, 0, 5, "Power", "0A 1B 2C"));
             Ctl<Button>(irl, "btnSaveList").PerformClick();
             Ctl<DataGridView>(irl, "dgvDeviceList").Rows.Insert(0, Row(2, 0, 6, "Mute", "0D"));
-            Type db = typeof(IrCodeValue).Assembly.GetType("EvtaLia._5.OledbHelper");
-            string conn = (string)db.GetProperty("DbDataConnString").GetValue(null, null);
-            MethodInfo sql = db.GetMethods().First(m => m.Name == "ExecuteNonQuery" && m.GetParameters().Length == 3 && m.GetParameters()[1].ParameterType == typeof(string));
-            sql.Invoke(null, new object[] { "create trigger RefuseSix before insert on IrCodeList when NEW.IrID = 5 begin select raise(abort, 'refused'); end", conn, null });
+            FormsJobsTests.Db("ExecuteNonQuery", "create trigger RefuseFive before insert on IrCodeList when NEW.IrID = 5 begin select raise(abort, 'refused'); end");
             string error = null;
             System.Windows.Forms.Timer t = Answer(f =>
             {
@@ -195,7 +192,7 @@ namespace Tests.Part003
             finally
             {
                 t.Stop();
-                sql.Invoke(null, new object[] { "drop trigger RefuseSix", conn, null });
+                FormsJobsTests.Db("ExecuteNonQuery", "drop trigger RefuseFive");
             }
 
             Assert.NotNull(error);

@@ -63,14 +63,18 @@ namespace Tests.Part003
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
         }
 
-        // closes the message boxes a job shows when it ends (modal loops keep pumping this timer)
-        static System.Windows.Forms.Timer CloseMessageBoxes()
+        // closes the message boxes a job shows when it ends (modal loops keep pumping this timer), handing their text to shown
+        static System.Windows.Forms.Timer CloseMessageBoxes(Action<string> shown = null)
         {
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    if (shown != null)
+                        shown((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                     f.Close();
+                }
             };
             t.Start();
             return t;
@@ -126,20 +130,9 @@ namespace Tests.Part003
         [Fact]
         public void SerialNumberWithoutItsHistoryRecordIsReportedFailed()
         {
-            Type db = typeof(PublicVariable).Assembly.GetType("EvtaLia._5.OledbHelper");
-            string conn = (string)db.GetProperty("DbDataConnString").GetValue(null, null);
-            MethodInfo sql = db.GetMethods().First(m => m.Name == "ExecuteNonQuery" && m.GetParameters().Length == 3 && m.GetParameters()[1].ParameterType == typeof(string));
-            sql.Invoke(null, new object[] { "alter table MACList rename to MACListAway", conn, null });
+            FormsJobsTests.Db("ExecuteNonQuery", "alter table MACList rename to MACListAway");
             string shown = null;
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList())
-                {
-                    shown = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                    f.Close();
-                }
-            };
+            System.Windows.Forms.Timer t = CloseMessageBoxes(text => shown = text);
             try
             {
                 using (FrmSequence frm = new FrmSequence())
@@ -149,14 +142,13 @@ namespace Tests.Part003
                     Field<NumericUpDown>(frm, "nuAddress2").Value = 1;
                     Field<NumericUpDown>(frm, "nuAddress3").Value = 10;
                     Field<MaskedTextBox>(frm, "txtHex3").Text = "00.AB.12.34.56.02";
-                    t.Start();
                     Call(frm, "btnManually_Click");
                 }
             }
             finally
             {
                 t.Stop();
-                sql.Invoke(null, new object[] { "alter table MACListAway rename to MACList", conn, null });
+                FormsJobsTests.Db("ExecuteNonQuery", "alter table MACListAway rename to MACList");
             }
             Assert.Equal(PublicVariable.iniOthers.ReadValue("Public", "00006"), shown);
         }
